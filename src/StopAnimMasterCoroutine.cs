@@ -1,0 +1,4 @@
+/// <summary>
+/// ID identifies which coroutine to stop.
+/// </summary>
+public delegate void StopAnimMasterCoroutine(int ID);
