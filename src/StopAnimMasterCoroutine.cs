@@ -1,4 +1,0 @@
-/// <summary>
-/// ID identifies which coroutine to stop.
-/// </summary>
-public delegate void StopAnimMasterCoroutine(int ID);
