@@ -959,7 +959,7 @@ public class PluginManager : MonoBehaviour
         instance.platformPluginManager.FacebookDeepLinkingEvent += OnFacebookDeepLinking;
 
         //Facebook notifications
-        instance.platformPluginManager.LaunchAfterFBNotificationEvent += LaunchAfterFBNotificationEvent;
+        instance.platformPluginManager.LaunchAfterFBNotificationEvent += instance.LaunchAfterFBNotif;
         instance.platformPluginManager.RecivePushEvent += OnRecivePush;
         instance.platformPluginManager.RecivePushWithParamsEvent += OnRecivePushWithParams;
 

@@ -1,0 +1,6 @@
+/// <summary>
+/// An in-app product of the store; only the type of PluginManager.InappProductList.
+/// </summary>
+public class InappProduct
+{
+}
