@@ -137,8 +137,12 @@ namespace UnityEngine
 			Broadcast("OnGUI", true, null);
 			click = null;
 			Resume(c => c.wait is WaitForEndOfFrame);
-			foreach (Object o in doomed.ToArray()) Kill(o);
-			doomed.Clear();
+			while (doomed.Count > 0)
+			{
+				Object[] now = doomed.ToArray();
+				doomed.Clear();
+				foreach (Object o in now) Kill(o);
+			}
 		}
 
 		public static void Frames(int count, float deltaTime = 1f / 60f) { for (int i = 0; i < count; i++) Frame(deltaTime); }
@@ -175,7 +179,7 @@ namespace UnityEngine
 			MethodInfo m = Method(b.GetType(), name, count);
 			if (m == null) return null;
 			try { return m.Invoke(b, count == 0 ? null : new object[] { arg }); }
-			catch (TargetInvocationException e) { Console.WriteLine(e.InnerException); }
+			catch (Exception e) { Console.WriteLine(e is TargetInvocationException ? e.InnerException : e); }
 			return null;
 		}
 

@@ -77,7 +77,7 @@ namespace UnityEngine
 		public static Object Load(string path)
 		{
 			Object o;
-			if (EngineHost.assets.TryGetValue(path, out o)) return o;
+			if (EngineHost.assets.TryGetValue(path, out o) || !Directory.Exists(EngineHost.AssetsPath)) return o;
 			foreach (string dir in Directory.GetDirectories(EngineHost.AssetsPath, "Resources", SearchOption.AllDirectories))
 			{
 				string full = Path.Combine(dir, path), folder = Path.GetDirectoryName(full);
