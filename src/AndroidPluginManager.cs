@@ -196,6 +196,11 @@ public class AndroidPluginManager : MonoBehaviour, IPlatformPluginManager
 		this.popup.EnableAllTouchesEvent += () => this.EnableAllTouchesEvent?.Invoke();
 		this.popup.ClickButtonEvent += (button) => this.PopupButtonClickEvent?.Invoke(button);
 
+		this.interactiveIconsManager = new GameObject("PMInteractiveIconsManager", typeof(PMInteractiveIconsManager)).GetComponent<PMInteractiveIconsManager>();
+		this.interactiveIconsManager.Initialize(this.transform);
+		this.interactiveIconsManager.InteractiveIconWasShowEvent += (x, y) => this.InteractiveIconWasShowEvent?.Invoke(x, y);
+		this.interactiveIconsManager.InteractiveIconWasHideEvent += (x, y) => this.InteractiveIconWasHideEvent?.Invoke(x, y);
+
 		this.xmlLoader = (XmlLoader)FindObjectOfType(typeof(XmlLoader));
 		this.xmlLoader.XmlLoadEvent += this.ConfigLoaded;
 		this.xmlLoader.XmlLoadFailEvent += this.ConfigLoadFailed;
@@ -203,6 +208,9 @@ public class AndroidPluginManager : MonoBehaviour, IPlatformPluginManager
 		{
 			this.ConfigLoaded(this.xmlLoader.Parameters);
 		}
+		// No remote icons list is served to this build: the bundled list is handed on as the list (it
+		// also reads PM_INTERACTIVE_ICONS_LIMIT from the config, so it comes after it).
+		this.interactiveIconsManager.LoadRemoteIconsList("file://" + Application.dataPath + "/Resources/InteractiveIcons/InteractiveIcons.csv");
 	}
 
 	/// <summary>
@@ -417,10 +425,28 @@ public class AndroidPluginManager : MonoBehaviour, IPlatformPluginManager
 	#endregion
 
 	#region Joined by the interactive-icons and banners-and-bubbles issues
-	public void RegisterInteractiveIconPlace(int x, int y, int iconSize) { } // joined by the interactive-icons issue
-	public void UnregisterInteractiveIconPlace(int x, int y, float timeToHide) { } // joined by the interactive-icons issue
-	public void UnregisterAllInteractiveIconPlaces(float timeToHide) { } // joined by the interactive-icons issue
-	public int GetAvaileableIconsCount() { return 0; } // joined by the interactive-icons issue
+	private PMInteractiveIconsManager interactiveIconsManager;
+
+	public void RegisterInteractiveIconPlace(int x, int y, int iconSize)
+	{
+		this.interactiveIconsManager.RegisterIconPlace(x, y, iconSize);
+	}
+
+	public void UnregisterInteractiveIconPlace(int x, int y, float timeToHide)
+	{
+		this.interactiveIconsManager.UnregisterIconPlace(x, y, timeToHide);
+	}
+
+	public void UnregisterAllInteractiveIconPlaces(float timeToHide)
+	{
+		this.interactiveIconsManager.UnregisterAllIconPlaces(timeToHide);
+	}
+
+	public int GetAvaileableIconsCount()
+	{
+		return this.interactiveIconsManager.GetAvaileableIconsCount();
+	}
+
 	public void ShowBanner(BannerPosition bannerPosition) { } // joined by the banners-and-bubbles issue
 	public void ShowBannerWithVariant(string bannerVariant, BannerPosition bannerPosition) { } // joined by the banners-and-bubbles issue
 	public void HideBanner() { } // joined by the banners-and-bubbles issue

@@ -136,6 +136,7 @@ namespace UnityEngine
 		public static RuntimePlatform platform { get { return EngineHost.Platform; } }
 		public static bool isEditor { get { return EngineHost.IsEditor; } }
 		public static string persistentDataPath { get { return EngineHost.DataPath(); } }
+		public static string dataPath { get { return EngineHost.AssetsPath; } }
 	}
 
 	public static class PlayerPrefs
@@ -185,6 +186,7 @@ namespace UnityEngine
 		public bool isDone { get { return true; } }
 		public string error { get { return err; } }
 		public string text { get { return data == null ? "" : Encoding.UTF8.GetString(data); } }
+		public byte[] bytes { get { return data; } }
 		public Texture2D texture { get { return EngineHost.Png(data); } }
 	}
 
