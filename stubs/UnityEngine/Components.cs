@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine (Unity 4 shapes): cameras, renderers, colliders, meshes, materials, textures and
-// other assets, the script attributes and the coroutine yield instructions.
+// Stand-in for the Unity engine (Unity 4 shapes): cameras, renderers, colliders, text meshes, meshes, materials,
+// textures and other assets, the script attributes and the coroutine yield instructions.
 using System;
 using System.Collections;
 
@@ -58,6 +58,11 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled { get; set; } = true;
+	}
+
+	public sealed class TextMesh : Component
+	{
+		public string text { get; set; }
 	}
 
 	public sealed class MeshFilter : Component

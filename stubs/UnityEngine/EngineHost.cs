@@ -55,6 +55,8 @@ namespace UnityEngine
 		public static Vector3 Acceleration { get; set; }
 		public static string AssetsPath { get; set; }
 		public static int RandomSeed { set { Random.rng = new System.Random(value); } }
+		// The device's direct answer to a CallStatic<T> (null, or a value of another type: default(T)).
+		public static Func<AndroidCall, object> AndroidAnswer { get; set; }
 
 		static EngineHost() { Reset(); }
 
@@ -69,7 +71,7 @@ namespace UnityEngine
 			time = realtime = fixedTime = 0; delta = 0f; frame = 0; click = null; inFixed = false;
 			ScreenWidth = 1024; ScreenHeight = 768; Platform = RuntimePlatform.WindowsEditor; IsEditor = true; DeviceModel = "PC";
 			MousePosition = new Vector3(); Touches = new Touch[0]; Acceleration = new Vector3();
-			RandomSeed = 0; Time.timeScale = 1f; GUI.skin = null; RenderSettings.fog = false;
+			RandomSeed = 0; AndroidAnswer = null; Time.timeScale = 1f; GUI.skin = null; RenderSettings.fog = false;
 			AssetsPath = FindAssets(Directory.GetCurrentDirectory()) ?? FindAssets(AppContext.BaseDirectory) ?? "Assets";
 			if (dataPath != null && Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
 			dataPath = null;

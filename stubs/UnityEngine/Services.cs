@@ -195,7 +195,8 @@ namespace UnityEngine
 		internal AndroidJavaObject() { }
 	}
 
-	// Records each static call for the host; a call that returns a value answers default(T).
+	// Records each static call for the host; a call that returns a value answers what EngineHost.AndroidAnswer
+	// gives for it, default(T) otherwise.
 	public class AndroidJavaClass : AndroidJavaObject
 	{
 		string className;
@@ -210,7 +211,8 @@ namespace UnityEngine
 		public T CallStatic<T>(string methodName, params object[] args)
 		{
 			CallStatic(methodName, args);
-			return default(T);
+			object answer = EngineHost.AndroidAnswer == null ? null : EngineHost.AndroidAnswer(EngineHost.AndroidCalls[EngineHost.AndroidCalls.Count - 1]);
+			return answer is T ? (T)answer : default(T);
 		}
 	}
 }
