@@ -45,7 +45,7 @@ public class ObstaclesManager : MonoBehaviour
 
     public void SpawnObstacle(CircleScript toCircle, float angle, bool isIn, ObstacleType type)
     {
-        if (type == ObstacleType.None)
+        if (type == ObstacleType.NONE)
         {
             return;
         }
