@@ -272,6 +272,54 @@ public class GameScreensTests : EngineTest
 		Assert.True(on.activeSelf && !off.activeSelf);
 	}
 
+	// An inactive label: sprite font, size adjuster with a 1x1 box, and the script.
+	static T Label<T>(string name) where T : Component
+	{
+		GameObject g = new GameObject(name);
+		g.SetActive(false);
+		g.AddComponent<exSpriteFont>();
+		g.AddComponent<ObjectSizeAdjuster>().boundingBox = new Vector2(1f, 1f);
+		return g.AddComponent<T>();
+	}
+
+	[Fact]
+	public void LabelsShowStorePriceRemoteAmountAndPackCapacityFittedToTheirBoxes()
+	{
+		EngineHost.Platform = RuntimePlatform.Android;
+		EngineHost.IsEditor = false;
+		Add<PluginsBinding>("Plugins");
+		Add<SaveMeManager>("SaveMe").Price = 300;
+		Add<CoinsManager>("Coins").coinsPacksCapacity = new[] { 100, 250, 600, 1500 };
+		GetProductPriceScript price = Label<GetProductPriceScript>("Price");
+		price.product = ProductName.CoinPack2;
+		price.defaultPrice = "0.99";
+		GetRemoteAmountScript rate = Label<GetRemoteAmountScript>("Rate");
+		rate.type = GetRemoteAmountScript.AmountType.RateMeAmount;
+		rate.prefix = "+";
+		GetRemoteAmountScript saveMe = Label<GetRemoteAmountScript>("SaveMe");
+		saveMe.type = GetRemoteAmountScript.AmountType.SaveMe;
+		GetCoinsCapacityScript pack = Label<GetCoinsCapacityScript>("Pack");
+		pack.coinsPack = CoinsPackType.CoinPack4;
+		Func<Component, string> text = c => c.GetComponent<exSpriteFont>().text;
+
+		PluginManager.StartPluginManager();
+		foreach (Component c in new Component[] { price, rate, saveMe, pack }) c.gameObject.SetActive(true);
+		Assert.Equal("0.99", text(price));
+		Assert.True(EngineHost.Until(() => PluginManager.IsPluginManagerReady));
+		EngineHost.Frames(3);
+		Assert.Equal("0.99", text(price));
+		Assert.Equal("+50", text(rate));
+		Assert.Equal("300", text(saveMe));
+		Assert.Equal(1500.ToString("N0"), text(pack));
+
+		GameObject.Find("AndroidPluginManager").SendMessage("OnInitInappsSuccessfull", "com.valvitix.game.coinpack2=$1.99");
+		price.gameObject.SetActive(false);
+		price.gameObject.SetActive(true);
+		EngineHost.Frames(3);
+		Assert.Equal("1.99", text(price));
+		Assert.Equal(new Vector3(0.5f, 0.5f, 1f), price.transform.localScale);
+	}
+
 	[Fact]
 	public void SizeAdjusterTakesTheSmallerRatio()
 	{
