@@ -10,16 +10,14 @@ public class exSpriteFont : MonoBehaviour
 	public string text = string.Empty;
 	public Color topColor;
 	public Color botColor;
-	/// <summary>
-	/// Width of one letter and height of the line, in local units.
-	/// </summary>
-	public float letterWidth = 0.5f;
-	public float lineHeight = 1.0f;
+	// Width of one letter and height of the line, in local units.
+	const float LetterWidth = 0.5f;
+	const float LineHeight = 1.0f;
 
 	public void Commit()
 	{
-		float x = text.Length * letterWidth * 0.5f;
-		float y = lineHeight * 0.5f;
+		float x = text.Length * LetterWidth * 0.5f;
+		float y = LineHeight * 0.5f;
 		Mesh mesh = new Mesh();
 		mesh.vertices = new Vector3[] { new Vector3(-x, -y, 0), new Vector3(x, -y, 0), new Vector3(-x, y, 0), new Vector3(x, y, 0) };
 		mesh.triangles = new int[] { 0, 2, 1, 2, 3, 1 };
