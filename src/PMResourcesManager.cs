@@ -10,7 +10,7 @@ public static class PMResourcesManager
 
 	public static bool HaveResource(PMResourceType type, string tag)
 	{
-		return resources.ContainsKey(type + "/" + tag);
+		return GetResource(type, tag) != null;
 	}
 
 	public static Texture2D GetResource(PMResourceType type, string tag)
