@@ -24,6 +24,8 @@ public class AndroidPluginManager : MonoBehaviour, IPlatformPluginManager
 	private IAdsProvider adsProvider;
 	private AndroidSharingProvider sharingProvider;
 	private PMPopup popup;
+	private ChartboostCustomAdsProvider customAds;
+	private BubblesManager shownBubbles;
 
 	private Dictionary<string, PMXmlValue> remoteParameters;
 	private Dictionary<string, string> localParameters;
@@ -196,6 +198,9 @@ public class AndroidPluginManager : MonoBehaviour, IPlatformPluginManager
 		this.popup.EnableAllTouchesEvent += () => this.EnableAllTouchesEvent?.Invoke();
 		this.popup.ClickButtonEvent += (button) => this.PopupButtonClickEvent?.Invoke(button);
 
+		this.customAds = new GameObject("ChartboostCustomAdsProvider", typeof(ChartboostCustomAdsProvider)).GetComponent<ChartboostCustomAdsProvider>();
+		this.customAds.transform.parent = this.transform;
+
 		this.xmlLoader = (XmlLoader)FindObjectOfType(typeof(XmlLoader));
 		this.xmlLoader.XmlLoadEvent += this.ConfigLoaded;
 		this.xmlLoader.XmlLoadFailEvent += this.ConfigLoadFailed;
@@ -230,6 +235,7 @@ public class AndroidPluginManager : MonoBehaviour, IPlatformPluginManager
 				this.pmPushes.Add(push);
 			}
 		}
+		this.LoadBubbleIcons();
 		if (this.refreshing)
 		{
 			this.refreshing = false;
@@ -421,12 +427,102 @@ public class AndroidPluginManager : MonoBehaviour, IPlatformPluginManager
 	public void UnregisterInteractiveIconPlace(int x, int y, float timeToHide) { } // joined by the interactive-icons issue
 	public void UnregisterAllInteractiveIconPlaces(float timeToHide) { } // joined by the interactive-icons issue
 	public int GetAvaileableIconsCount() { return 0; } // joined by the interactive-icons issue
-	public void ShowBanner(BannerPosition bannerPosition) { } // joined by the banners-and-bubbles issue
-	public void ShowBannerWithVariant(string bannerVariant, BannerPosition bannerPosition) { } // joined by the banners-and-bubbles issue
-	public void HideBanner() { } // joined by the banners-and-bubbles issue
-	public bool ShowInteractiveAd() { return false; } // joined by the banners-and-bubbles issue
-	public void ShowInteractiveAdWithVariant(string variant) { } // joined by the banners-and-bubbles issue
-	public void HideInteractiveAd() { } // joined by the banners-and-bubbles issue
+	/// <summary>
+	/// ValvitixBanner's small banner, when one is on the scene; blocked ads show none.
+	/// </summary>
+	public void ShowBanner(BannerPosition bannerPosition)
+	{
+		if (ValvitixBanner.Instance != null && !this.AdsBlocked(false))
+		{
+			ValvitixBanner.Instance.ShowSmallBanner();
+		}
+	}
+
+	public void ShowBannerWithVariant(string bannerVariant, BannerPosition bannerPosition)
+	{
+		this.ShowBanner(bannerPosition);
+	}
+
+	public void HideBanner()
+	{
+		if (ValvitixBanner.Instance != null)
+		{
+			ValvitixBanner.Instance.HideSmallBanner();
+		}
+	}
+
+	/// <summary>
+	/// Starts the bubbles when the config allows them. The first start hands the bubbles the custom-ad
+	/// network and the sequence "count;tag;tag...".
+	/// </summary>
+	public bool ShowInteractiveAd()
+	{
+		string[] sequence = this.BubblesSequence();
+		if (sequence == null || ValvitixBanner.Instance == null)
+		{
+			return false;
+		}
+		BubblesManager manager = ValvitixBanner.Instance.bubbleManager;
+		if (manager.chartboost == null)
+		{
+			Queue<string> tags = new Queue<string>();
+			for (int i = 1; i < sequence.Length; i++)
+			{
+				tags.Enqueue(sequence[i]);
+			}
+			manager.chartboost = this.customAds;
+			manager.WasFinishedEvent += this.HideInteractiveAd;
+			manager.InitParameters(int.Parse(sequence[0]), tags);
+		}
+		manager.StartBubbles();
+		this.shownBubbles = manager;
+		return true;
+	}
+
+	public void ShowInteractiveAdWithVariant(string variant)
+	{
+		this.ShowInteractiveAd();
+	}
+
+	public void HideInteractiveAd()
+	{
+		if (this.shownBubbles == null)
+		{
+			return;
+		}
+		BubblesManager manager = this.shownBubbles;
+		this.shownBubbles = null;
+		manager.EndBubbles();
+		this.EndOfAdEvent?.Invoke();
+	}
+
+	/// <summary>
+	/// BUBBLES_SEQUENCE split at ';' when INTERACTIVE_ADS_SEQUENCE is empty or names Bubbles and the
+	/// sequence has a tag; otherwise null.
+	/// </summary>
+	private string[] BubblesSequence()
+	{
+		PMXmlValue interactive, bubbles;
+		if (this.remoteParameters == null || !this.remoteParameters.TryGetValue("BUBBLES_SEQUENCE", out bubbles)
+			|| (this.remoteParameters.TryGetValue("INTERACTIVE_ADS_SEQUENCE", out interactive) && interactive.ToString() != string.Empty && !interactive.ToString().Contains("Bubbles")))
+		{
+			return null;
+		}
+		string[] sequence = bubbles.ToString().Split(';');
+		return sequence.Length > 1 ? sequence : null;
+	}
+
+	/// <summary>
+	/// The icons of the bubble tags, from Resources PluginManager/BubbleIcon/tag; BubbleStarter waits for them.
+	/// </summary>
+	private void LoadBubbleIcons()
+	{
+		string[] sequence = this.BubblesSequence();
+		for (int i = 1; sequence != null && i < sequence.Length; i++)
+		{
+			PMResourcesManager.TryLoadResourceFromPath(PMResourceType.bubbles, sequence[i], "PluginManager/BubbleIcon/" + sequence[i]);
+		}
+	}
 	#endregion
 
 	#region Popups

@@ -1,67 +1,66 @@
 using System;
-using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 // Jobs 5 and 6: ValvitixBanner's banners and the bubble ads, on a scene built as the Unity scene would hold it.
-public class BannerBubblesTests
+public class BannerBubblesTests : EngineTest
 {
 	ValvitixBanner banner;
 	BubblesManager manager;
+	Camera cam;
+	int endsOfAd;
 
-	static GameObject Make(string name, float x, float y, float z, float scale, int layer, params Type[] types)
+	static GameObject Make(string name, Transform parent, float x, float y, float z, float scale, int layer, params Type[] types)
 	{
 		GameObject g = new GameObject(name, types);
-		g.transform.position = new Vector3(x, y, z);
+		g.transform.parent = parent;
+		g.transform.localPosition = new Vector3(x, y, z);
 		g.transform.localScale = new Vector3(scale, scale, 1);
 		g.layer = layer;
 		return g;
 	}
 
-	// The banner scene (its camera, screen, lights, fullscreen banner with the close button, small banner under its
-	// top-left point, all taps on layer 31), its BubblesManager with a camera, the bubble prefab, a BubbleStarter.
+	// The banner scene (camera, screen, lights, the fullscreen banner with the close button, the small banner under
+	// its top-left point, taps on layer 31), its BubblesManager with a camera, the bubble prefab and the config.
 	public BannerBubblesTests()
 	{
-		EngineHost.Reset();
 		GameObject root = new GameObject("ValvitixBanner");
 		root.SetActive(false);
 		banner = root.AddComponent<ValvitixBanner>();
-		banner.ValvitixCamera = Make("ValvitixCamera", 100, 0, -10, 1, 0, typeof(Camera)).GetComponent<Camera>();
+		banner.ValvitixCamera = Make("ValvitixCamera", null, 100, 0, -10, 1, 0, typeof(Camera)).GetComponent<Camera>();
 		banner.ValvitixCamera.orthographicSize = 1;
-		banner.ValvitixScreen = Make("Screen", 100, 0, 2, 1, 0, typeof(Renderer));
-		banner.Lights = Make("Lights", 100, 0, 3, 1, 0, typeof(Renderer));
-		banner.ValvitixFullScreenBanner = Make("FullScreen", 100, 0, 1, 2, 31, typeof(Renderer), typeof(Collider));
-		banner.ValvitixCloseButton = Make("Close", 100.9f, 0.9f, 0, 0.2f, 31, typeof(Renderer), typeof(Collider));
-		banner.ValvitixCloseButton.transform.parent = banner.ValvitixFullScreenBanner.transform;
-		banner.ValvitixSmallBannerTopLeftPoint = Make("SmallBannerPoint", 100, -0.8f, 1, 1, 31, typeof(Collider));
-		banner.ValvitixSmallBanner = Make("SmallBanner", 100, -0.8f, 1, 1, 31, typeof(Renderer));
-		banner.ValvitixSmallBanner.transform.parent = banner.ValvitixSmallBannerTopLeftPoint.transform;
-		manager = Make("Bubbles", 0, 0, 0, 1, 0, typeof(BubblesManager)).GetComponent<BubblesManager>();
-		manager.bubbleCamera = Make("BubbleCamera", 0, 0, -10, 1, 0, typeof(Camera)).GetComponent<Camera>();
+		banner.ValvitixScreen = Make("Screen", null, 100, 0, 2, 3, 0, typeof(Renderer));
+		banner.Lights = Make("Lights", null, 100, 0, 3, 3, 0, typeof(Renderer));
+		banner.ValvitixFullScreenBanner = Make("FullScreen", null, 100, 0, 1, 2, 31, typeof(Renderer), typeof(Collider));
+		banner.ValvitixCloseButton = Make("Close", banner.ValvitixFullScreenBanner.transform, 0.45f, 0.45f, -0.5f, 0.1f, 31, typeof(Renderer), typeof(Collider));
+		Transform topLeft = Make("TopLeft", null, 98.67f, 1, 0, 1, 0).transform;
+		banner.ValvitixSmallBannerTopLeftPoint = Make("SmallBannerPoint", topLeft, 0, 0, 0, 1, 31, typeof(Collider));
+		banner.ValvitixSmallBanner = Make("SmallBanner", banner.ValvitixSmallBannerTopLeftPoint.transform, 0.5f, -0.5f, 0, 1, 31, typeof(Renderer));
+		manager = Make("Bubbles", null, 0, 0, 0, 1, 0, typeof(BubblesManager)).GetComponent<BubblesManager>();
+		manager.bubbleCamera = cam = Make("BubbleCamera", null, 0, 0, -10, 1, 0, typeof(Camera)).GetComponent<Camera>();
 		banner.bubbleManager = manager;
 		root.SetActive(true);
-		new GameObject("BannerGUI", typeof(ValvitixBannerGUI));
-		GameObject bubble = Make("Bubble", 0, 0, 0, 1, 0, typeof(Renderer), typeof(Collider), typeof(BubbleAd));
-		GameObject icon = Make("Icon", 0, 0, 0, 0.7f, 0, typeof(Renderer));
-		icon.transform.parent = bubble.transform;
-		bubble.GetComponent<BubbleAd>().icon = icon;
+		GameObject bubble = Make("Bubble", null, 0, 0, 0, 1, 0, typeof(Renderer), typeof(Collider), typeof(BubbleAd));
+		bubble.GetComponent<BubbleAd>().icon = Make("Icon", bubble.transform, 0, 0, -0.1f, 0.7f, 0, typeof(Renderer));
 		EngineHost.RegisterAsset("PluginManager/Bubble", bubble);
+		Directory.CreateDirectory(XmlLoader.GetXmlDirectoryPath());
+		File.WriteAllText(Path.Combine(XmlLoader.GetXmlDirectoryPath(), "iospluginmanager.xml"),
+			"<pluginmanager><parameter key=\"BUBBLES_SEQUENCE\" type=\"sequence\">2;default_0;default_1</parameter></pluginmanager>");
 	}
 
-	void StartBubbles()
+	void CountEndOfAd() { endsOfAd++; }
+
+	// Started by the program's call, the first bubble out and shown.
+	void StartSession()
 	{
-		PMResourcesManager.TryLoadResourceFromPath(PMResourceType.bubbles, "default_0", "PluginManager/BubbleIcon/default_0");
-		PMResourcesManager.TryLoadResourceFromPath(PMResourceType.bubbles, "default_1", "PluginManager/BubbleIcon/default_1");
-		manager.chartboost = new GameObject("cb", typeof(ChartboostCustomAdsProvider)).GetComponent<ChartboostCustomAdsProvider>();
-		manager.InitParameters(2, new Queue<string>(new[] { "default_0", "default_1" }));
-		manager.StartBubbles();
+		PluginManager.StartPluginManager();
+		PluginManager.ShowInteractiveAd();
 		Assert.True(EngineHost.Until(() => manager.bubbles.Count == 1));
 		EngineHost.Seconds(1);
 	}
 
-	void Press(Vector3 screen, int frames)
+	void Tap(Vector3 screen, int frames)
 	{
 		EngineHost.MousePosition = screen;
 		EngineHost.SetMouseButton(0, true);
@@ -70,17 +69,95 @@ public class BannerBubblesTests
 		EngineHost.Frame();
 	}
 
-	Vector3 Screen(BubbleAd b) { return manager.bubbleCamera.WorldToScreenPoint(b.transform.position); }
+	Vector3 OnScreen(Component c) { return cam.WorldToScreenPoint(c.transform.position); }
 
-	string Shown(GameObject g) { return g.activeInHierarchy ? g.renderer.material.mainTexture.name : "hidden"; }
+	bool AtCorner(BubbleAd b, Vector3 corner) { return Math.Abs(OnScreen(b).x - corner.x) < 1 && Math.Abs(OnScreen(b).y - corner.y) < 1; }
+
+	static string Shown(GameObject g) { return g.activeInHierarchy ? g.renderer.material.mainTexture.name : "hidden"; }
+
+	[Fact]
+	public void BannersShowAndHide()
+	{
+		int ends = 0;
+		banner.EndOfFullscreenAdEvent += () => ends++;
+		new GameObject("BannerGUI", typeof(ValvitixBannerGUI));
+		PluginManager.ShowBanner();
+		Assert.Equal("Banner_1", Shown(banner.ValvitixSmallBanner));
+		PluginManager.HideBanner();
+		Assert.Equal("hidden", Shown(banner.ValvitixSmallBanner));
+		EngineHost.Frame();
+		Press("ValvitixFullScreen");
+		Assert.Equal("FullScreen_1", Shown(banner.ValvitixFullScreenBanner));
+		Tap(banner.ValvitixCamera.WorldToScreenPoint(banner.ValvitixCloseButton.transform.position), 1);
+		Assert.Equal("hidden", Shown(banner.ValvitixFullScreenBanner));
+		Assert.Equal(1, ends);
+		// A tap on the fullscreen banner ends it too; one on the small banner hides it without the event.
+		Press("ValvitixFullScreen");
+		Tap(banner.ValvitixCamera.WorldToScreenPoint(new Vector3(99.5f, -0.5f, 0)), 1);
+		Assert.Equal("hidden", Shown(banner.ValvitixFullScreenBanner));
+		Press("ValvitixSmallBanner");
+		Assert.Equal("Banner_2", Shown(banner.ValvitixSmallBanner));
+		Tap(banner.ValvitixCamera.WorldToScreenPoint(banner.ValvitixSmallBannerTopLeftPoint.transform.position), 1);
+		Assert.Equal("hidden", Shown(banner.ValvitixSmallBanner));
+		Assert.Equal(2, ends);
+	}
+
+	[Fact]
+	public void BubbleAdSessionFromTheStarter()
+	{
+		PluginManager.EndOfAdEvent += CountEndOfAd;
+		try
+		{
+			BubbleStarter starter = new GameObject("BubbleStarter", typeof(BubbleStarter)).GetComponent<BubbleStarter>();
+			starter.spawnPoint = BubbleCorner.right_bottom;
+			PluginManager.StartPluginManager();
+			EngineHost.Seconds(1);
+			BubbleAd first = starter.GetComponentsInChildren<BubbleAd>()[0];
+			Assert.Equal("default_0", first.icon.renderer.material.mainTexture.name);
+			Vector3 corner = OnScreen(first);
+			Assert.True(corner.x > 950 && corner.y < 80);
+			Tap(corner, 1);
+			Assert.False(starter.gameObject.activeSelf);
+			Assert.True(EngineHost.Until(() => manager.bubbles != null && manager.bubbles.Count == 1));
+			BubbleAd b = manager.bubbles[0];
+			Assert.True(AtCorner(b, corner));
+			EngineHost.Seconds(1);
+			// Dragged toward the middle and let go ahead of it: it moves on and bounces off a border.
+			EngineHost.MousePosition = OnScreen(b);
+			EngineHost.SetMouseButton(0, true);
+			EngineHost.Frame();
+			for (int i = 0; i < 6; i++) { EngineHost.MousePosition += new Vector3(-60, 40, 0); EngineHost.Frame(); }
+			EngineHost.SetMouseButton(0, false);
+			EngineHost.Frame();
+			Vector3 away = b.Direction;
+			Assert.True(b.IsBubbleMoving() && away.x < 0 && away.y > 0);
+			Assert.True(EngineHost.Until(() => b.Direction.x > 0 || b.Direction.y < 0, 200));
+			// The corner is free: the second bubble comes from it; a quick tap on it hides it.
+			Assert.True(EngineHost.Until(() => manager.bubbles.Count == 2));
+			BubbleAd second = manager.bubbles[1];
+			Assert.True(AtCorner(second, corner));
+			EngineHost.Seconds(1);
+			Tap(OnScreen(second), 1);
+			Assert.True(EngineHost.Until(() => second == null));
+			Assert.DoesNotContain(second, manager.bubbles);
+			// A quick tap on empty screen ends the session: EndOfAdEvent, every bubble hides.
+			Vector3 empty = Array.Find(new[] { new Vector3(512, 384, 10), new Vector3(200, 600, 10), new Vector3(800, 600, 10), new Vector3(200, 150, 10) },
+				p => manager.bubbles.TrueForAll(x => Vector3.Distance(cam.ScreenToWorldPoint(p), x.transform.position) > 1.5f));
+			Tap(empty, 1);
+			Assert.Equal(1, endsOfAd);
+			Assert.True(EngineHost.Until(() => manager.bubbles.Count == 0));
+		}
+		finally { PluginManager.EndOfAdEvent -= CountEndOfAd; }
+	}
 
 	[Fact]
 	public void DigitSequencesWrapAndFullscreenCounterCycles()
 	{
-		EngineHost.Click(10, 4 * 90 + 10);
+		new GameObject("BannerGUI", typeof(ValvitixBannerGUI));
 		EngineHost.Frame();
+		Press("Sequence test (122333444455555)");
 		Assert.Equal("FullScreen_1", Shown(banner.ValvitixFullScreenBanner));
-		// "122333444455555": on the main menu 1 and 4 show a fullscreen (four more), then the sequence wraps to its 1.
+		// On the main menu 1 and 4 show a fullscreen (four more), 2, 3 and 5 none; then the sequence wraps to its 1.
 		for (int i = 1; i < 15; i++) banner.SeqAction(ValvitixBanner.SEQ_TYPE.MAIN_MENU);
 		Assert.Equal("FullScreen_5", Shown(banner.ValvitixFullScreenBanner));
 		banner.SeqAction(ValvitixBanner.SEQ_TYPE.MAIN_MENU);
@@ -93,6 +170,7 @@ public class BannerBubblesTests
 		Assert.Equal("FullScreen_9", Shown(banner.ValvitixFullScreenBanner));
 		banner.ShowFullScreen();
 		Assert.Equal("FullScreen_1", Shown(banner.ValvitixFullScreenBanner));
+		// A chosen provider picks its own picture.
 		banner.interestitialProvider = ValvitixBanner.InterestitialProvider.CB;
 		banner.ShowFullScreen();
 		Assert.Equal("FullScreen_3", Shown(banner.ValvitixFullScreenBanner));
@@ -101,7 +179,7 @@ public class BannerBubblesTests
 	[Fact]
 	public void BubbleBouncesOffTheWall()
 	{
-		StartBubbles();
+		StartSession();
 		BubbleAd b = manager.bubbles[0];
 		float left = b.transform.position.x;
 		b.BubbleBounce(0.2f, new Vector3(-1, 0, 0));
@@ -115,7 +193,7 @@ public class BannerBubblesTests
 	[Fact]
 	public void OverlappingBubblesArePushedApart()
 	{
-		StartBubbles();
+		StartSession();
 		manager.bubbles[0].transform.position = new Vector3(0, 0, 0);
 		Assert.True(EngineHost.Until(() => manager.bubbles.Count == 2));
 		EngineHost.Seconds(1);
@@ -128,23 +206,22 @@ public class BannerBubblesTests
 	}
 
 	[Fact]
-	public void DraggedBubbleFollowsAndKeepsMovingOnlyWhenReleasedAway()
+	public void DraggedBubbleKeepsMovingOnlyWhenReleasedAwayFromIt()
 	{
-		StartBubbles();
+		StartSession();
 		BubbleAd b = manager.bubbles[0];
 		Vector3 start = b.transform.position;
-		// Held on the bubble, moved slowly: it follows; released on it: it stays and is no tap.
-		EngineHost.MousePosition = Screen(b);
+		// Held on it and moved slowly, it follows; let go on it, it stays, and a long press is no tap.
+		EngineHost.MousePosition = OnScreen(b);
 		EngineHost.SetMouseButton(0, true);
-		for (int i = 0; i < 20; i++) { EngineHost.MousePosition += new Vector3(5, -5, 0); EngineHost.Frame(); }
+		for (int i = 0; i < 20; i++) { EngineHost.Frame(); EngineHost.MousePosition += new Vector3(5, -5, 0); }
 		EngineHost.Seconds(0.5f);
 		Assert.True(b.IsFollow);
 		EngineHost.SetMouseButton(0, false);
 		EngineHost.Frames(30);
-		Vector3 rest = b.transform.position;
-		Assert.True(rest.x > start.x + 0.5f && !b.IsBubbleMoving() && manager.bubbles.Contains(b));
-		// Dragged fast and released ahead of it: it goes on moving.
-		EngineHost.MousePosition = Screen(b);
+		Assert.True(b.transform.position.x > start.x + 0.5f && !b.IsBubbleMoving() && b != null);
+		// Dragged fast and let go ahead of it, it goes on.
+		EngineHost.MousePosition = OnScreen(b);
 		EngineHost.SetMouseButton(0, true);
 		EngineHost.Frame();
 		for (int i = 0; i < 5; i++) { EngineHost.MousePosition += new Vector3(60, 0, 0); EngineHost.Frame(); }
@@ -156,14 +233,21 @@ public class BannerBubblesTests
 	}
 
 	[Fact]
-	public void OnlyAQuickTapBesideTheBubblesEndsTheSession()
+	public void LongPressBesideTheBubblesKeepsThemAndHideInteractiveAdEndsThem()
 	{
-		StartBubbles();
-		int finished = 0;
-		manager.WasFinishedEvent += () => finished++;
-		Press(new Vector3(512, 100, 0), 20);
-		Assert.Equal(0, finished);
-		Press(new Vector3(512, 100, 0), 1);
-		Assert.Equal(1, finished);
+		PluginManager.EndOfAdEvent += CountEndOfAd;
+		try
+		{
+			StartSession();
+			Tap(new Vector3(512, 100, 0), 20);
+			EngineHost.Seconds(1);
+			Assert.Equal(0, endsOfAd);
+			Assert.Single(manager.bubbles);
+			PluginManager.HideInteractiveAd();
+			PluginManager.HideInteractiveAd();
+			Assert.Equal(1, endsOfAd);
+			Assert.True(EngineHost.Until(() => manager.bubbles.Count == 0));
+		}
+		finally { PluginManager.EndOfAdEvent -= CountEndOfAd; }
 	}
 }
