@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -147,7 +148,17 @@ public class BannerBubblesTests : EngineTest
 			Assert.Equal(1, endsOfAd);
 			Assert.True(EngineHost.Until(() => manager.bubbles.Count == 0));
 		}
-		finally { PluginManager.EndOfAdEvent -= CountEndOfAd; }
+		finally
+		{
+			PluginManager.EndOfAdEvent -= CountEndOfAd;
+			// The starter stays subscribed to PluginManager's static events (one scene in Unity): take it off.
+			foreach (string name in new[] { "DisableAllTouchesEvent", "EnableAllTouchesEvent", "PluginManagerIsReadyEvent" })
+			{
+				FieldInfo f = typeof(PluginManager).GetField(name, BindingFlags.Static | BindingFlags.NonPublic);
+				Delegate d = (Delegate)f.GetValue(null);
+				if (d != null) f.SetValue(null, Delegate.Combine(Array.FindAll(d.GetInvocationList(), h => !(h.Target is BubbleStarter))));
+			}
+		}
 	}
 
 	[Fact]
