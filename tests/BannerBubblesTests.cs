@@ -86,6 +86,10 @@ public class BannerBubblesTests : EngineTest
 		Assert.Equal("Banner_1", Shown(banner.ValvitixSmallBanner));
 		PluginManager.HideBanner();
 		Assert.Equal("hidden", Shown(banner.ValvitixSmallBanner));
+		PluginManager.BlockAllAds();
+		PluginManager.ShowBanner();
+		Assert.Equal("hidden", Shown(banner.ValvitixSmallBanner));
+		PluginManager.UnlockAllAds();
 		EngineHost.Frame();
 		Press("ValvitixFullScreen");
 		Assert.Equal("FullScreen_1", Shown(banner.ValvitixFullScreenBanner));
