@@ -433,9 +433,15 @@ public class AndroidPluginManager : MonoBehaviour, IPlatformPluginManager
 	#region Joined by the interactive-icons and banners-and-bubbles issues
 	private PMInteractiveIconsManager interactiveIconsManager;
 
+	/// <summary>
+	/// Blocked ads (BlockAllAds, BlockAdsAfterBuyingInapp) take no new icon places.
+	/// </summary>
 	public void RegisterInteractiveIconPlace(int x, int y, int iconSize)
 	{
-		this.interactiveIconsManager.RegisterIconPlace(x, y, iconSize);
+		if (!this.AdsBlocked(false))
+		{
+			this.interactiveIconsManager.RegisterIconPlace(x, y, iconSize);
+		}
 	}
 
 	public void UnregisterInteractiveIconPlace(int x, int y, float timeToHide)

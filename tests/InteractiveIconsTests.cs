@@ -107,7 +107,7 @@ public class InteractiveIconsTests : PluginManagerTest
 	}
 
 	[Fact]
-	public void ConfigLimitCapsPlacesAndAShownPlaceIsFreedOnceItsIconHid()
+	public void ConfigLimitCapsPlacesAShownPlaceIsFreedOnceItsIconHidAndBlockedAdsTakeNone()
 	{
 		Scene("<parameter key=\"PM_INTERACTIVE_ICONS_LIMIT\" type=\"standard\">1</parameter>");
 		PluginManager.RegisterInteractiveIconPlace(100, 200);
@@ -125,5 +125,11 @@ public class InteractiveIconsTests : PluginManagerTest
 		EngineHost.Seconds(0.5f);
 		Assert.Equal(new[] { Show, Hide, "InteractiveIconWasShowEvent(500,200)" }, Heard);
 		Assert.Equal("market://details?id=com.example.puzzle", Tap(500, 200));
+		PluginManager.UnregisterAllInteractiveIconPlaces(0f);
+		EngineHost.Frames(2);
+		PluginManager.BlockAdsAfterBuyingInapp();
+		PluginManager.RegisterInteractiveIconPlace(100, 200);
+		EngineHost.Seconds(0.5f);
+		Assert.Equal(3, Heard.Count(h => h.StartsWith("InteractiveIconWasShowEvent")));
 	}
 }
