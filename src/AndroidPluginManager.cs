@@ -223,7 +223,7 @@ public class AndroidPluginManager : MonoBehaviour, IPlatformPluginManager
 	/// </summary>
 	public void IsInitialized()
 	{
-		if (this.isPluginManagerReady) this.PluginManagerIsReadyEvent?.Invoke();
+		if (this.isPluginManagerReady && this.PluginManagerIsReadyEvent != null) this.PluginManagerIsReadyEvent();
 	}
 
 	private void ConfigLoaded(Dictionary<string, PMXmlValue> parameters)
@@ -247,12 +247,12 @@ public class AndroidPluginManager : MonoBehaviour, IPlatformPluginManager
 		if (this.refreshing)
 		{
 			this.refreshing = false;
-			this.RefreshConfigSuccessEvent?.Invoke();
+			if (this.RefreshConfigSuccessEvent != null) this.RefreshConfigSuccessEvent();
 		}
 		if (!this.isPluginManagerReady)
 		{
 			this.isPluginManagerReady = true;
-			this.PluginManagerIsReadyEvent?.Invoke();
+			if (this.PluginManagerIsReadyEvent != null) this.PluginManagerIsReadyEvent();
 		}
 	}
 
@@ -262,7 +262,7 @@ public class AndroidPluginManager : MonoBehaviour, IPlatformPluginManager
 		if (this.refreshing)
 		{
 			this.refreshing = false;
-			this.RefreshConfigFailEvent?.Invoke();
+			if (this.RefreshConfigFailEvent != null) this.RefreshConfigFailEvent();
 		}
 	}
 
@@ -333,7 +333,7 @@ public class AndroidPluginManager : MonoBehaviour, IPlatformPluginManager
 		if (this.AdsBlocked(alwaysShow))
 		{
 			if (Logger.DEBUG) Logger.Log("AndroidPluginManager: ads are blocked");
-			this.AdFailEvent?.Invoke();
+			if (this.AdFailEvent != null) this.AdFailEvent();
 			return;
 		}
 		this.adsProvider.ShowAd();
@@ -368,7 +368,7 @@ public class AndroidPluginManager : MonoBehaviour, IPlatformPluginManager
 		if (!this.cachedAdVariants.Remove(adVariant))
 		{
 			if (Logger.DEBUG) Logger.Log("AndroidPluginManager: no cached ad for " + adVariant);
-			this.AdFailEvent?.Invoke();
+			if (this.AdFailEvent != null) this.AdFailEvent();
 			return;
 		}
 		this.ShowAd(false);
@@ -378,7 +378,7 @@ public class AndroidPluginManager : MonoBehaviour, IPlatformPluginManager
 	{
 		if (this.AdsBlocked(false))
 		{
-			this.AdFailEvent?.Invoke();
+			if (this.AdFailEvent != null) this.AdFailEvent();
 			return;
 		}
 		this.adsProvider.ShowMoreGames();
@@ -408,7 +408,7 @@ public class AndroidPluginManager : MonoBehaviour, IPlatformPluginManager
 	{
 		if (this.allAdsBlocked && !ignoreBlockAllAds)
 		{
-			this.FailWhileWathchingVideoEvent?.Invoke();
+			if (this.FailWhileWathchingVideoEvent != null) this.FailWhileWathchingVideoEvent();
 			return;
 		}
 		this.Call("showVideoForCoin", variant);
@@ -418,7 +418,7 @@ public class AndroidPluginManager : MonoBehaviour, IPlatformPluginManager
 	{
 		if (this.allAdsBlocked)
 		{
-			this.FailWhileShowingOfferWallEvent?.Invoke();
+			if (this.FailWhileShowingOfferWallEvent != null) this.FailWhileShowingOfferWallEvent();
 			return;
 		}
 		this.Call("showOfferWall", variant);
@@ -430,7 +430,7 @@ public class AndroidPluginManager : MonoBehaviour, IPlatformPluginManager
 	}
 	#endregion
 
-	#region Joined by the interactive-icons and banners-and-bubbles issues
+	#region Interactive icons, banners and interactive ads
 	private PMInteractiveIconsManager interactiveIconsManager;
 
 	/// <summary>
@@ -525,7 +525,7 @@ public class AndroidPluginManager : MonoBehaviour, IPlatformPluginManager
 		BubblesManager manager = this.shownBubbles;
 		this.shownBubbles = null;
 		manager.EndBubbles();
-		this.EndOfAdEvent?.Invoke();
+		if (this.EndOfAdEvent != null) this.EndOfAdEvent();
 	}
 
 	/// <summary>
@@ -711,12 +711,12 @@ public class AndroidPluginManager : MonoBehaviour, IPlatformPluginManager
 			this.paused = true;
 			this.silentReturn = this.falseBackFromBackground;
 			this.falseBackFromBackground = false;
-			this.PluginManagerMakePauseEvent?.Invoke();
+			if (this.PluginManagerMakePauseEvent != null) this.PluginManagerMakePauseEvent();
 		}
 		else if (this.paused)
 		{
 			this.paused = false;
-			if (!this.silentReturn) this.BackFromBackgroundEvent?.Invoke();
+			if (!this.silentReturn && this.BackFromBackgroundEvent != null) this.BackFromBackgroundEvent();
 		}
 	}
 	#endregion
@@ -754,7 +754,7 @@ public class AndroidPluginManager : MonoBehaviour, IPlatformPluginManager
 			if (ids[i] == null)
 			{
 				if (Logger.DEBUG) Logger.Log("Plugin Manager doesn't have inapp with key = '" + keys[i] + "' in file with local parameters");
-				this.InitInappsFailEvent?.Invoke();
+				if (this.InitInappsFailEvent != null) this.InitInappsFailEvent();
 				return;
 			}
 		}
@@ -774,7 +774,7 @@ public class AndroidPluginManager : MonoBehaviour, IPlatformPluginManager
 		string id = this.StoreId(key);
 		if (id == null)
 		{
-			this.PurchaseFailEvent?.Invoke(key);
+			if (this.PurchaseFailEvent != null) this.PurchaseFailEvent(key);
 			return;
 		}
 		this.Call("buyInapp", id, isConsumable);
@@ -817,7 +817,7 @@ public class AndroidPluginManager : MonoBehaviour, IPlatformPluginManager
 		if (PlayerPrefs.GetInt(OwnershipKey(key), 0) == 0)
 		{
 			PlayerPrefs.SetInt(OwnershipKey(key), Unlocked);
-			this.PurchaseSucesfullEvent?.Invoke(key);
+			if (this.PurchaseSucesfullEvent != null) this.PurchaseSucesfullEvent(key);
 		}
 	}
 
@@ -1293,32 +1293,125 @@ public class AndroidPluginManager : MonoBehaviour, IPlatformPluginManager
 		}
 		return string.Join("|", items.ToArray());
 	}
+
+	/// <summary>
+	/// The "key=value|key=value" of a message, into the dictionary.
+	/// </summary>
+	private static void ReadPairs(string message, Dictionary<string, string> pairs)
+	{
+		foreach (string item in Fields(message))
+		{
+			int split = item.IndexOf('=');
+			if (split > 0) pairs[item.Substring(0, split)] = item.Substring(split + 1);
+		}
+	}
 	#endregion
 
 	#region Answers of the Android side (UnitySendMessage)
-	private void OnCheckAppsInstalled(string message) { this.CheckAppsInstalledEvent?.Invoke(Fields(message)); }
-	private void OnGetWorldRankWithLeaderboardKey(string message) { this.GetWorldRankWithLeaderboardKeyEvent?.Invoke(Field(message, 0), Field(message, 1)); }
-	private void OnGetBestRankWithLeaderboard(string message) { this.GetBestRankWithLeaderboardEvent?.Invoke(Field(message, 0), Field(message, 1)); }
-	private void OnGetWorldRankSucesfull(string message) { this.GetWorldRankSucesfullEvent?.Invoke(message); }
-	private void OnGetWorldRankFail(string message) { this.GetWorldRankFailEvent?.Invoke(); }
-	private void OnLoginInGCSuccessfull(string message) { this.LoginInGCSuccessfullEvent?.Invoke(); }
-	private void OnLoginInGCFail(string message) { this.LoginInGCFailEvent?.Invoke(); }
-	private void OnLoggedOutGC(string message) { this.LoggedOutGCEvent?.Invoke(); }
-	private void OnGetBestRankSuccess(string message) { this.GetBestRankSuccessEvent?.Invoke(message); }
-	private void OnGetBestRankFail(string message) { this.GetBestRankFailEvent?.Invoke(); }
+	private void OnCheckAppsInstalled(string message)
+	{
+		if (this.CheckAppsInstalledEvent != null) this.CheckAppsInstalledEvent(Fields(message));
+	}
 
-	private void OnCheckCloudSuccess(string message) { this.CheckCloudSuccessEvent?.Invoke(Int(message)); }
-	private void OnCheckCloudFail(string message) { this.CheckCloudFailEvent?.Invoke(); }
-	private void OnLoadCloudSuccess(string message) { this.LoadCloudSuccessEvent?.Invoke(Convert.FromBase64String(message)); }
-	private void OnLoadCloudFail(string message) { this.LoadCloudFailEvent?.Invoke(); }
-	private void OnSaveCloudSuccess(string message) { this.SaveCloudSuccessEvent?.Invoke(); }
-	private void OnSaveCloudFail(string message) { this.SaveCloudFailEvent?.Invoke(); }
-	private void OnSelectCloudSuccess(string message) { this.SelectCloudSuccessEvent?.Invoke(message); }
-	private void OnSelectCloudFail(string message) { this.SelectCloudFailEvent?.Invoke(); }
+	private void OnGetWorldRankWithLeaderboardKey(string message)
+	{
+		if (this.GetWorldRankWithLeaderboardKeyEvent != null) this.GetWorldRankWithLeaderboardKeyEvent(Field(message, 0), Field(message, 1));
+	}
 
-	private void OnStoreFailToOpen(string message) { this.StoreFailToOpenEvent?.Invoke(message); }
-	private void OnStoreIsOpen(string message) { this.StoreIsOpenEvent?.Invoke(message); }
-	private void OnStoreWasClosed(string message) { this.StoreWasClosedEvent?.Invoke(message); }
+	private void OnGetBestRankWithLeaderboard(string message)
+	{
+		if (this.GetBestRankWithLeaderboardEvent != null) this.GetBestRankWithLeaderboardEvent(Field(message, 0), Field(message, 1));
+	}
+
+	private void OnGetWorldRankSucesfull(string message)
+	{
+		if (this.GetWorldRankSucesfullEvent != null) this.GetWorldRankSucesfullEvent(message);
+	}
+
+	private void OnGetWorldRankFail(string message)
+	{
+		if (this.GetWorldRankFailEvent != null) this.GetWorldRankFailEvent();
+	}
+
+	private void OnLoginInGCSuccessfull(string message)
+	{
+		if (this.LoginInGCSuccessfullEvent != null) this.LoginInGCSuccessfullEvent();
+	}
+
+	private void OnLoginInGCFail(string message)
+	{
+		if (this.LoginInGCFailEvent != null) this.LoginInGCFailEvent();
+	}
+
+	private void OnLoggedOutGC(string message)
+	{
+		if (this.LoggedOutGCEvent != null) this.LoggedOutGCEvent();
+	}
+
+	private void OnGetBestRankSuccess(string message)
+	{
+		if (this.GetBestRankSuccessEvent != null) this.GetBestRankSuccessEvent(message);
+	}
+
+	private void OnGetBestRankFail(string message)
+	{
+		if (this.GetBestRankFailEvent != null) this.GetBestRankFailEvent();
+	}
+
+	private void OnCheckCloudSuccess(string message)
+	{
+		if (this.CheckCloudSuccessEvent != null) this.CheckCloudSuccessEvent(Int(message));
+	}
+
+	private void OnCheckCloudFail(string message)
+	{
+		if (this.CheckCloudFailEvent != null) this.CheckCloudFailEvent();
+	}
+
+	private void OnLoadCloudSuccess(string message)
+	{
+		if (this.LoadCloudSuccessEvent != null) this.LoadCloudSuccessEvent(Convert.FromBase64String(message));
+	}
+
+	private void OnLoadCloudFail(string message)
+	{
+		if (this.LoadCloudFailEvent != null) this.LoadCloudFailEvent();
+	}
+
+	private void OnSaveCloudSuccess(string message)
+	{
+		if (this.SaveCloudSuccessEvent != null) this.SaveCloudSuccessEvent();
+	}
+
+	private void OnSaveCloudFail(string message)
+	{
+		if (this.SaveCloudFailEvent != null) this.SaveCloudFailEvent();
+	}
+
+	private void OnSelectCloudSuccess(string message)
+	{
+		if (this.SelectCloudSuccessEvent != null) this.SelectCloudSuccessEvent(message);
+	}
+
+	private void OnSelectCloudFail(string message)
+	{
+		if (this.SelectCloudFailEvent != null) this.SelectCloudFailEvent();
+	}
+
+	private void OnStoreFailToOpen(string message)
+	{
+		if (this.StoreFailToOpenEvent != null) this.StoreFailToOpenEvent(message);
+	}
+
+	private void OnStoreIsOpen(string message)
+	{
+		if (this.StoreIsOpenEvent != null) this.StoreIsOpenEvent(message);
+	}
+
+	private void OnStoreWasClosed(string message)
+	{
+		if (this.StoreWasClosedEvent != null) this.StoreWasClosedEvent(message);
+	}
 
 	/// <summary>
 	/// The message is the store id bought; the key it belongs to is marked bought for real money.
@@ -1327,10 +1420,13 @@ public class AndroidPluginManager : MonoBehaviour, IPlatformPluginManager
 	{
 		string key = this.InappKey(message);
 		PlayerPrefs.SetInt(OwnershipKey(key), BoughtForRealMoney);
-		this.PurchaseSucesfullEvent?.Invoke(key);
+		if (this.PurchaseSucesfullEvent != null) this.PurchaseSucesfullEvent(key);
 	}
 
-	private void OnPurchaseFail(string message) { this.PurchaseFailEvent?.Invoke(this.InappKey(message)); }
+	private void OnPurchaseFail(string message)
+	{
+		if (this.PurchaseFailEvent != null) this.PurchaseFailEvent(this.InappKey(message));
+	}
 
 	/// <summary>
 	/// The message lists the restored store ids.
@@ -1338,44 +1434,107 @@ public class AndroidPluginManager : MonoBehaviour, IPlatformPluginManager
 	private void OnRestoreInappsSuccessfull(string message)
 	{
 		foreach (string id in Fields(message)) PlayerPrefs.SetInt(OwnershipKey(this.InappKey(id)), BoughtForRealMoney);
-		this.RestoreInappsSuccessfullEvent?.Invoke();
+		if (this.RestoreInappsSuccessfullEvent != null) this.RestoreInappsSuccessfullEvent();
 	}
 
-	private void OnRestoreInappsFail(string message) { this.RestoreInappsFailEvent?.Invoke(); }
+	private void OnRestoreInappsFail(string message)
+	{
+		if (this.RestoreInappsFailEvent != null) this.RestoreInappsFailEvent();
+	}
 
 	/// <summary>
 	/// The message holds the store's prices: "storeId=formatted price|...".
 	/// </summary>
 	private void OnInitInappsSuccessfull(string message)
 	{
-		foreach (string item in Fields(message))
-		{
-			int split = item.IndexOf('=');
-			if (split > 0) this.inappPrices[item.Substring(0, split)] = item.Substring(split + 1);
-		}
-		this.InitInappsSuccessfullEvent?.Invoke();
+		ReadPairs(message, this.inappPrices);
+		if (this.InitInappsSuccessfullEvent != null) this.InitInappsSuccessfullEvent();
 	}
 
-	private void OnInitInappsFail(string message) { this.InitInappsFailEvent?.Invoke(); }
+	private void OnInitInappsFail(string message)
+	{
+		if (this.InitInappsFailEvent != null) this.InitInappsFailEvent();
+	}
 
-	private void OnPopupButtonClick(string message) { this.PopupButtonClickEvent?.Invoke(message); }
-	private void OnPopupCancelled(string message) { this.PopupCancelledEvent?.Invoke(); }
-	private void OnPromptWithOneFieldFinished(string message) { this.PromptWithOneFieldFinishedEvent?.Invoke(message); }
-	private void OnPromptWithTwoFieldFinished(string message) { this.PromptWithTwoFieldFinishedEvent?.Invoke(Field(message, 0), Field(message, 1)); }
-	private void OnPromptCancelled(string message) { this.PromptCancelledEvent?.Invoke(); }
-	private void OnUpdatePopupFinnished(string message) { this.UpdatePopupFinnishedEvent?.Invoke(); }
+	private void OnPopupButtonClick(string message)
+	{
+		if (this.PopupButtonClickEvent != null) this.PopupButtonClickEvent(message);
+	}
 
-	private void OnVideoWatchedWithSuccess(string message) { this.VideoWatchedWithSuccessEvent?.Invoke(Int(message)); }
-	private void OnFailWhileWathchingVideo(string message) { this.FailWhileWathchingVideoEvent?.Invoke(); }
-	private void OnVideoWatchingCaneceled(string message) { this.VideoWatchingCaneceledEvent?.Invoke(); }
-	private void OnFailWhileShowingOfferWall(string message) { this.FailWhileShowingOfferWallEvent?.Invoke(); }
-	private void OnEarnPointsByOfferWall(string message) { this.EarnPointsByOfferWallEvent?.Invoke(Int(message)); }
-	private void OnGetOfferWallPoints(string message) { this.GetOfferWallPointsEvent?.Invoke(Int(Field(message, 0)), Field(message, 1)); }
-	private void OnGetAllOfferWallPoints(string message) { this.GetAllOfferWallPointsEvent?.Invoke(Int(message)); }
-	private void OnFailToGetOfferWallPoints(string message) { this.FailToGetOfferWallPointsEvent?.Invoke(); }
+	private void OnPopupCancelled(string message)
+	{
+		if (this.PopupCancelledEvent != null) this.PopupCancelledEvent();
+	}
 
-	private void OnThumbnailReadyAtFilePath(string message) { this.ThumbnailReadyAtFilePathEvent?.Invoke(message); }
-	private void OnThumbnailLoadError(string message) { this.ThumbnailLoadErrorEvent?.Invoke(); }
+	private void OnPromptWithOneFieldFinished(string message)
+	{
+		if (this.PromptWithOneFieldFinishedEvent != null) this.PromptWithOneFieldFinishedEvent(message);
+	}
+
+	private void OnPromptWithTwoFieldFinished(string message)
+	{
+		if (this.PromptWithTwoFieldFinishedEvent != null) this.PromptWithTwoFieldFinishedEvent(Field(message, 0), Field(message, 1));
+	}
+
+	private void OnPromptCancelled(string message)
+	{
+		if (this.PromptCancelledEvent != null) this.PromptCancelledEvent();
+	}
+
+	private void OnUpdatePopupFinnished(string message)
+	{
+		if (this.UpdatePopupFinnishedEvent != null) this.UpdatePopupFinnishedEvent();
+	}
+
+	private void OnVideoWatchedWithSuccess(string message)
+	{
+		if (this.VideoWatchedWithSuccessEvent != null) this.VideoWatchedWithSuccessEvent(Int(message));
+	}
+
+	private void OnFailWhileWathchingVideo(string message)
+	{
+		if (this.FailWhileWathchingVideoEvent != null) this.FailWhileWathchingVideoEvent();
+	}
+
+	private void OnVideoWatchingCaneceled(string message)
+	{
+		if (this.VideoWatchingCaneceledEvent != null) this.VideoWatchingCaneceledEvent();
+	}
+
+	private void OnFailWhileShowingOfferWall(string message)
+	{
+		if (this.FailWhileShowingOfferWallEvent != null) this.FailWhileShowingOfferWallEvent();
+	}
+
+	private void OnEarnPointsByOfferWall(string message)
+	{
+		if (this.EarnPointsByOfferWallEvent != null) this.EarnPointsByOfferWallEvent(Int(message));
+	}
+
+	private void OnGetOfferWallPoints(string message)
+	{
+		if (this.GetOfferWallPointsEvent != null) this.GetOfferWallPointsEvent(Int(Field(message, 0)), Field(message, 1));
+	}
+
+	private void OnGetAllOfferWallPoints(string message)
+	{
+		if (this.GetAllOfferWallPointsEvent != null) this.GetAllOfferWallPointsEvent(Int(message));
+	}
+
+	private void OnFailToGetOfferWallPoints(string message)
+	{
+		if (this.FailToGetOfferWallPointsEvent != null) this.FailToGetOfferWallPointsEvent();
+	}
+
+	private void OnThumbnailReadyAtFilePath(string message)
+	{
+		if (this.ThumbnailReadyAtFilePathEvent != null) this.ThumbnailReadyAtFilePathEvent(message);
+	}
+
+	private void OnThumbnailLoadError(string message)
+	{
+		if (this.ThumbnailLoadErrorEvent != null) this.ThumbnailLoadErrorEvent();
+	}
 
 	/// <summary>
 	/// The message is the path of the thumbnail's picture, read here into a texture.
@@ -1389,19 +1548,55 @@ public class AndroidPluginManager : MonoBehaviour, IPlatformPluginManager
 	{
 		WWW www = new WWW("file://" + path);
 		yield return www;
-		if (string.IsNullOrEmpty(www.error)) this.ThumbnailLoadSuccessEvent?.Invoke(www.texture);
-		else this.ThumbnailLoadErrorEvent?.Invoke();
+		if (string.IsNullOrEmpty(www.error))
+		{
+			if (this.ThumbnailLoadSuccessEvent != null) this.ThumbnailLoadSuccessEvent(www.texture);
+		}
+		else if (this.ThumbnailLoadErrorEvent != null)
+		{
+			this.ThumbnailLoadErrorEvent();
+		}
 	}
 
-	private void OnStartRecordingVideo(string message) { this.StartRecordingVideoEvent?.Invoke(); }
-	private void OnStopRecordingVideo(string message) { this.StopRecordingVideoEvent?.Invoke(); }
-	private void OnUploadVideoDidStart(string message) { this.UploadVideoDidStartEvent?.Invoke(Int(message)); }
-	private void OnUploadVideoDidProgress(string message) { this.UploadVideoDidProgressEvent?.Invoke(Int(Field(message, 0)), Float(Field(message, 1))); }
-	private void OnUploadVideoDidComplete(string message) { this.UploadVideoDidCompleteEvent?.Invoke(Int(message)); }
-	private void OnVideoManagerWasClosed(string message) { this.VideoManagerWasClosedEvent?.Invoke(); }
+	private void OnStartRecordingVideo(string message)
+	{
+		if (this.StartRecordingVideoEvent != null) this.StartRecordingVideoEvent();
+	}
 
-	private void OnLaunchAfterNotification(string message) { this.LaunchAfterNotificationEvent?.Invoke(); }
-	private void OnLaunchAfterRemoteNotification(string message) { this.LaunchAfterRemoteNotificationEvent?.Invoke(); }
+	private void OnStopRecordingVideo(string message)
+	{
+		if (this.StopRecordingVideoEvent != null) this.StopRecordingVideoEvent();
+	}
+
+	private void OnUploadVideoDidStart(string message)
+	{
+		if (this.UploadVideoDidStartEvent != null) this.UploadVideoDidStartEvent(Int(message));
+	}
+
+	private void OnUploadVideoDidProgress(string message)
+	{
+		if (this.UploadVideoDidProgressEvent != null) this.UploadVideoDidProgressEvent(Int(Field(message, 0)), Float(Field(message, 1)));
+	}
+
+	private void OnUploadVideoDidComplete(string message)
+	{
+		if (this.UploadVideoDidCompleteEvent != null) this.UploadVideoDidCompleteEvent(Int(message));
+	}
+
+	private void OnVideoManagerWasClosed(string message)
+	{
+		if (this.VideoManagerWasClosedEvent != null) this.VideoManagerWasClosedEvent();
+	}
+
+	private void OnLaunchAfterNotification(string message)
+	{
+		if (this.LaunchAfterNotificationEvent != null) this.LaunchAfterNotificationEvent();
+	}
+
+	private void OnLaunchAfterRemoteNotification(string message)
+	{
+		if (this.LaunchAfterRemoteNotificationEvent != null) this.LaunchAfterRemoteNotificationEvent();
+	}
 
 	/// <summary>
 	/// The message holds the notification's parameters: "key=value|key=value".
@@ -1409,26 +1604,36 @@ public class AndroidPluginManager : MonoBehaviour, IPlatformPluginManager
 	private void OnLaunchAfterRemoteNotificationWithParams(string message)
 	{
 		Dictionary<string, string> parameters = new Dictionary<string, string>();
-		foreach (string item in Fields(message))
-		{
-			int split = item.IndexOf('=');
-			if (split > 0) parameters[item.Substring(0, split)] = item.Substring(split + 1);
-		}
-		this.LaunchAfterRemoteNotificationWithParamsEvent?.Invoke(parameters);
+		ReadPairs(message, parameters);
+		if (this.LaunchAfterRemoteNotificationWithParamsEvent != null) this.LaunchAfterRemoteNotificationWithParamsEvent(parameters);
 	}
 
-	private void OnRateThisAppSuccess(string message) { this.RateThisAppSuccessEvent?.Invoke(); }
-	private void OnRateThisAppFail(string message) { this.RateThisAppFailEvent?.Invoke(); }
-	private void OnRateThisAppWasOpen(string message) { this.RateThisAppWasOpenEvent?.Invoke(); }
+	private void OnRateThisAppSuccess(string message)
+	{
+		if (this.RateThisAppSuccessEvent != null) this.RateThisAppSuccessEvent();
+	}
 
-	private void OnFacebookIsInitialized(string message) { this.FacebookIsInitializedEvent?.Invoke(); }
+	private void OnRateThisAppFail(string message)
+	{
+		if (this.RateThisAppFailEvent != null) this.RateThisAppFailEvent();
+	}
+
+	private void OnRateThisAppWasOpen(string message)
+	{
+		if (this.RateThisAppWasOpenEvent != null) this.RateThisAppWasOpenEvent();
+	}
+
+	private void OnFacebookIsInitialized(string message)
+	{
+		if (this.FacebookIsInitializedEvent != null) this.FacebookIsInitializedEvent();
+	}
 
 	private void OnFacebookLoginCompleted(string message)
 	{
 		PMFacebookInfo info = new PMFacebookInfo();
 		info.id = Field(message, 0);
 		info.name = Field(message, 1);
-		this.FacebookLoginCompletedEvent?.Invoke(info);
+		if (this.FacebookLoginCompletedEvent != null) this.FacebookLoginCompletedEvent(info);
 	}
 
 	/// <summary>
@@ -1437,24 +1642,43 @@ public class AndroidPluginManager : MonoBehaviour, IPlatformPluginManager
 	private void OnFacebookLoginCompletedWithResult(string message)
 	{
 		string error = Field(message, 1);
-		this.FacebookLoginCompletedWithResultEvent?.Invoke(new FBResult(Field(message, 0), error == string.Empty ? null : error));
+		if (this.FacebookLoginCompletedWithResultEvent != null) this.FacebookLoginCompletedWithResultEvent(new FBResult(Field(message, 0), error == string.Empty ? null : error));
 	}
 
-	private void OnFacebookLoginFail(string message) { this.FacebookLoginFailEvent?.Invoke(); }
-	private void OnFacebookInviteCompleted(string message) { this.FacebookInviteCompletedEvent?.Invoke(); }
-	private void OnFacebookInviteFail(string message) { this.FacebookInviteFailEvent?.Invoke(); }
-	private void OnFacebookShareCompleted(string message) { this.FacebookShareCompletedEvent?.Invoke(); }
-	private void OnFacebookShareFail(string message) { this.FacebookShareFailEvent?.Invoke(); }
+	private void OnFacebookLoginFail(string message)
+	{
+		if (this.FacebookLoginFailEvent != null) this.FacebookLoginFailEvent();
+	}
+
+	private void OnFacebookInviteCompleted(string message)
+	{
+		if (this.FacebookInviteCompletedEvent != null) this.FacebookInviteCompletedEvent();
+	}
+
+	private void OnFacebookInviteFail(string message)
+	{
+		if (this.FacebookInviteFailEvent != null) this.FacebookInviteFailEvent();
+	}
+
+	private void OnFacebookShareCompleted(string message)
+	{
+		if (this.FacebookShareCompletedEvent != null) this.FacebookShareCompletedEvent();
+	}
+
+	private void OnFacebookShareFail(string message)
+	{
+		if (this.FacebookShareFailEvent != null) this.FacebookShareFailEvent();
+	}
 
 	private void OnFacebookAppRequestCompleted(string message)
 	{
-		this.FacebookAppRequestCompletedEvent?.Invoke();
+		if (this.FacebookAppRequestCompletedEvent != null) this.FacebookAppRequestCompletedEvent();
 		this.CompleteAppRequest(message, true);
 	}
 
 	private void OnFacebookAppRequestFail(string message)
 	{
-		this.FacebookAppRequestFailEvent?.Invoke();
+		if (this.FacebookAppRequestFailEvent != null) this.FacebookAppRequestFailEvent();
 		this.CompleteAppRequest(message, false);
 	}
 
@@ -1476,17 +1700,59 @@ public class AndroidPluginManager : MonoBehaviour, IPlatformPluginManager
 		if (request.Value != null) request.Value(request.Key, message);
 	}
 
-	private void OnFacebookDeepLinking(string message) { this.FacebookDeepLinkingEvent?.Invoke(message); }
-	private void OnLaunchAfterFBNotification(string message) { this.LaunchAfterFBNotificationEvent?.Invoke(); }
-	private void OnRecivePush(string message) { this.RecivePushEvent?.Invoke(Field(message, 0), Field(message, 1)); }
-	private void OnRecivePushWithParams(string message) { this.RecivePushWithParamsEvent?.Invoke(Field(message, 0), Field(message, 1), Field(message, 2)); }
+	private void OnFacebookDeepLinking(string message)
+	{
+		if (this.FacebookDeepLinkingEvent != null) this.FacebookDeepLinkingEvent(message);
+	}
 
-	private void OnCashPlayGameStarted(string message) { this.CashPlayGameStartedEvent?.Invoke(message); }
-	private void OnCashPlayGameFinished(string message) { this.CashPlayGameFinishedEvent?.Invoke(message); }
-	private void OnCashPlayCanceled(string message) { this.CashPlayCanceledEvent?.Invoke(); }
-	private void OnCashPlayError(string message) { this.CashPlayErrorEvent?.Invoke(); }
-	private void OnCashPlayCancelAfterBackground(string message) { this.CashPlayCancelAfterBackgroundEvent?.Invoke(); }
-	private void OnFailToGetReward(string message) { this.FailToGetRewardEvent?.Invoke(message); }
-	private void OnGetRewardSuccess(string message) { this.GetRewardSuccessEvent?.Invoke(Field(message, 0), Int(Field(message, 1))); }
+	private void OnLaunchAfterFBNotification(string message)
+	{
+		if (this.LaunchAfterFBNotificationEvent != null) this.LaunchAfterFBNotificationEvent();
+	}
+
+	private void OnRecivePush(string message)
+	{
+		if (this.RecivePushEvent != null) this.RecivePushEvent(Field(message, 0), Field(message, 1));
+	}
+
+	private void OnRecivePushWithParams(string message)
+	{
+		if (this.RecivePushWithParamsEvent != null) this.RecivePushWithParamsEvent(Field(message, 0), Field(message, 1), Field(message, 2));
+	}
+
+	private void OnCashPlayGameStarted(string message)
+	{
+		if (this.CashPlayGameStartedEvent != null) this.CashPlayGameStartedEvent(message);
+	}
+
+	private void OnCashPlayGameFinished(string message)
+	{
+		if (this.CashPlayGameFinishedEvent != null) this.CashPlayGameFinishedEvent(message);
+	}
+
+	private void OnCashPlayCanceled(string message)
+	{
+		if (this.CashPlayCanceledEvent != null) this.CashPlayCanceledEvent();
+	}
+
+	private void OnCashPlayError(string message)
+	{
+		if (this.CashPlayErrorEvent != null) this.CashPlayErrorEvent();
+	}
+
+	private void OnCashPlayCancelAfterBackground(string message)
+	{
+		if (this.CashPlayCancelAfterBackgroundEvent != null) this.CashPlayCancelAfterBackgroundEvent();
+	}
+
+	private void OnFailToGetReward(string message)
+	{
+		if (this.FailToGetRewardEvent != null) this.FailToGetRewardEvent(message);
+	}
+
+	private void OnGetRewardSuccess(string message)
+	{
+		if (this.GetRewardSuccessEvent != null) this.GetRewardSuccessEvent(Field(message, 0), Int(Field(message, 1)));
+	}
 	#endregion
 }

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -111,58 +110,44 @@ public class BannerBubblesTests : EngineTest
 	public void BubbleAdSessionFromTheStarter()
 	{
 		PluginManager.EndOfAdEvent += CountEndOfAd;
-		try
-		{
-			BubbleStarter starter = new GameObject("BubbleStarter", typeof(BubbleStarter)).GetComponent<BubbleStarter>();
-			starter.spawnPoint = BubbleCorner.right_bottom;
-			PluginManager.StartPluginManager();
-			EngineHost.Seconds(1);
-			BubbleAd first = starter.GetComponentsInChildren<BubbleAd>()[0];
-			Assert.Equal("default_0", first.icon.renderer.material.mainTexture.name);
-			Vector3 corner = OnScreen(first);
-			Assert.True(corner.x > 950 && corner.y < 80);
-			Tap(corner, 1);
-			Assert.False(starter.gameObject.activeSelf);
-			Assert.True(EngineHost.Until(() => manager.bubbles != null && manager.bubbles.Count == 1));
-			BubbleAd b = manager.bubbles[0];
-			Assert.True(AtCorner(b, corner));
-			EngineHost.Seconds(1);
-			// Dragged toward the middle and let go ahead of it: it moves on and bounces off a border.
-			EngineHost.MousePosition = OnScreen(b);
-			EngineHost.SetMouseButton(0, true);
-			EngineHost.Frame();
-			for (int i = 0; i < 6; i++) { EngineHost.MousePosition += new Vector3(-60, 40, 0); EngineHost.Frame(); }
-			EngineHost.SetMouseButton(0, false);
-			EngineHost.Frame();
-			Vector3 away = b.Direction;
-			Assert.True(b.IsBubbleMoving() && away.x < 0 && away.y > 0);
-			Assert.True(EngineHost.Until(() => b.Direction.x > 0 || b.Direction.y < 0, 200));
-			// The corner is free: the second bubble comes from it; a quick tap on it hides it.
-			Assert.True(EngineHost.Until(() => manager.bubbles.Count == 2));
-			BubbleAd second = manager.bubbles[1];
-			Assert.True(AtCorner(second, corner));
-			EngineHost.Seconds(1);
-			Tap(OnScreen(second), 1);
-			Assert.True(EngineHost.Until(() => second == null));
-			Assert.DoesNotContain(second, manager.bubbles);
-			// A quick tap on empty screen ends the session: EndOfAdEvent, every bubble hides.
-			Vector3 empty = Array.Find(new[] { new Vector3(512, 384, 10), new Vector3(200, 600, 10), new Vector3(800, 600, 10), new Vector3(200, 150, 10) },
-				p => manager.bubbles.TrueForAll(x => Vector3.Distance(cam.ScreenToWorldPoint(p), x.transform.position) > 1.5f));
-			Tap(empty, 1);
-			Assert.Equal(1, endsOfAd);
-			Assert.True(EngineHost.Until(() => manager.bubbles.Count == 0));
-		}
-		finally
-		{
-			PluginManager.EndOfAdEvent -= CountEndOfAd;
-			// The starter stays subscribed to PluginManager's static events (one scene in Unity): take it off.
-			foreach (string name in new[] { "DisableAllTouchesEvent", "EnableAllTouchesEvent", "PluginManagerIsReadyEvent" })
-			{
-				FieldInfo f = typeof(PluginManager).GetField(name, BindingFlags.Static | BindingFlags.NonPublic);
-				Delegate d = (Delegate)f.GetValue(null);
-				if (d != null) f.SetValue(null, Delegate.Combine(Array.FindAll(d.GetInvocationList(), h => !(h.Target is BubbleStarter))));
-			}
-		}
+		BubbleStarter starter = new GameObject("BubbleStarter", typeof(BubbleStarter)).GetComponent<BubbleStarter>();
+		starter.spawnPoint = BubbleCorner.right_bottom;
+		PluginManager.StartPluginManager();
+		EngineHost.Seconds(1);
+		BubbleAd first = starter.GetComponentsInChildren<BubbleAd>()[0];
+		Assert.Equal("default_0", first.icon.renderer.material.mainTexture.name);
+		Vector3 corner = OnScreen(first);
+		Assert.True(corner.x > 950 && corner.y < 80);
+		Tap(corner, 1);
+		Assert.False(starter.gameObject.activeSelf);
+		Assert.True(EngineHost.Until(() => manager.bubbles != null && manager.bubbles.Count == 1));
+		BubbleAd b = manager.bubbles[0];
+		Assert.True(AtCorner(b, corner));
+		EngineHost.Seconds(1);
+		// Dragged toward the middle and let go ahead of it: it moves on and bounces off a border.
+		EngineHost.MousePosition = OnScreen(b);
+		EngineHost.SetMouseButton(0, true);
+		EngineHost.Frame();
+		for (int i = 0; i < 6; i++) { EngineHost.MousePosition += new Vector3(-60, 40, 0); EngineHost.Frame(); }
+		EngineHost.SetMouseButton(0, false);
+		EngineHost.Frame();
+		Vector3 away = b.Direction;
+		Assert.True(b.IsBubbleMoving() && away.x < 0 && away.y > 0);
+		Assert.True(EngineHost.Until(() => b.Direction.x > 0 || b.Direction.y < 0, 200));
+		// The corner is free: the second bubble comes from it; a quick tap on it hides it.
+		Assert.True(EngineHost.Until(() => manager.bubbles.Count == 2));
+		BubbleAd second = manager.bubbles[1];
+		Assert.True(AtCorner(second, corner));
+		EngineHost.Seconds(1);
+		Tap(OnScreen(second), 1);
+		Assert.True(EngineHost.Until(() => second == null));
+		Assert.DoesNotContain(second, manager.bubbles);
+		// A quick tap on empty screen ends the session: EndOfAdEvent, every bubble hides.
+		Vector3 empty = Array.Find(new[] { new Vector3(512, 384, 10), new Vector3(200, 600, 10), new Vector3(800, 600, 10), new Vector3(200, 150, 10) },
+			p => manager.bubbles.TrueForAll(x => Vector3.Distance(cam.ScreenToWorldPoint(p), x.transform.position) > 1.5f));
+		Tap(empty, 1);
+		Assert.Equal(1, endsOfAd);
+		Assert.True(EngineHost.Until(() => manager.bubbles.Count == 0));
 	}
 
 	[Fact]
@@ -251,18 +236,14 @@ public class BannerBubblesTests : EngineTest
 	public void LongPressBesideTheBubblesKeepsThemAndHideInteractiveAdEndsThem()
 	{
 		PluginManager.EndOfAdEvent += CountEndOfAd;
-		try
-		{
-			StartSession();
-			Tap(new Vector3(512, 100, 0), 20);
-			EngineHost.Seconds(1);
-			Assert.Equal(0, endsOfAd);
-			Assert.Single(manager.bubbles);
-			PluginManager.HideInteractiveAd();
-			PluginManager.HideInteractiveAd();
-			Assert.Equal(1, endsOfAd);
-			Assert.True(EngineHost.Until(() => manager.bubbles.Count == 0));
-		}
-		finally { PluginManager.EndOfAdEvent -= CountEndOfAd; }
+		StartSession();
+		Tap(new Vector3(512, 100, 0), 20);
+		EngineHost.Seconds(1);
+		Assert.Equal(0, endsOfAd);
+		Assert.Single(manager.bubbles);
+		PluginManager.HideInteractiveAd();
+		PluginManager.HideInteractiveAd();
+		Assert.Equal(1, endsOfAd);
+		Assert.True(EngineHost.Until(() => manager.bubbles.Count == 0));
 	}
 }

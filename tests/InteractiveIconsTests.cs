@@ -47,6 +47,9 @@ public class InteractiveIconsTests : PluginManagerTest
 	{
 		Scene();
 		Assert.Equal(3, PluginManager.GetAvaileableIconsCount());
+		EngineHost.AndroidAnswer = call => call.Method == "appIsInstalled" && "com.example.words".Equals(call.Args[0]);
+		Assert.Equal(2, PluginManager.GetAvaileableIconsCount());
+		EngineHost.AndroidAnswer = null;
 		PluginManager.RegisterInteractiveIconPlace(100, 200);
 		EngineHost.Seconds(0.5f);
 		Assert.Equal(new[] { Show }, Heard);

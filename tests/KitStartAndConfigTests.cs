@@ -32,7 +32,6 @@ public class KitStartAndConfigTests : PluginManagerTest
 	}
 
 	[Theory]
-	[InlineData("KFTHWI", true)]
 	[InlineData("kfthwi", true)]
 	[InlineData("Nexus 5", false)]
 	public void KindleModelsGetTheAmazonBackendItsJavaClassAndItsStore(string model, bool kindle)

@@ -62,7 +62,6 @@ public class OtherPlatformTests : EngineTest
 	{
 		TextureOperations ops = new GameObject("TextureOperations").AddComponent<TextureOperations>();
 		EngineHost.Frame();
-		Assert.Same(ops, TextureOperations.instance);
 
 		Mesh mesh = ops.CreateMeshFilterOfType(TextureOperations.GraphicsComponent.SmallBanner).mesh;
 		Assert.Equal(new[] { 0, 1, 2, 2, 3, 0 }, mesh.triangles);

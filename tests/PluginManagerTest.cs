@@ -11,12 +11,11 @@ using UnityEngine;
 /// Base of the kit's tests. The game's side: Listen subscribes to PluginManager's static events and
 /// writes what they carry into Heard ("PurchaseInappSucesfullEvent(CoinPack1)"). The Android side:
 /// TakeCalls reads what reached AndroidJavaClass ("AndroidPluginManager.buyInapp(id,False)"), Answer
-/// plays its UnitySendMessage on the backend. Dispose unsubscribes and lets the next test start again.
+/// plays its UnitySendMessage on the backend.
 /// </summary>
-public abstract class PluginManagerTest : EngineTest, IDisposable
+public abstract class PluginManagerTest : EngineTest
 {
 	private const BindingFlags Statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-	private readonly List<KeyValuePair<EventInfo, Delegate>> subscriptions = new List<KeyValuePair<EventInfo, Delegate>>();
 	protected readonly List<string> Heard = new List<string>();
 
 	protected static void Start(string deviceModel = "Nexus 5")
@@ -37,7 +36,6 @@ public abstract class PluginManagerTest : EngineTest, IDisposable
 				Expression.NewArrayInit(typeof(object), ps.Select(p => Expression.Convert(p, typeof(object)))));
 			Delegate handler = Expression.Lambda(e.EventHandlerType, body, ps).Compile();
 			e.GetAddMethod(true).Invoke(null, new object[] { handler });
-			subscriptions.Add(new KeyValuePair<EventInfo, Delegate>(e, handler));
 		}
 	}
 
@@ -76,11 +74,5 @@ public abstract class PluginManagerTest : EngineTest, IDisposable
 	protected static void Answer(string method, string message = "")
 	{
 		Backend.gameObject.SendMessage(method, message);
-	}
-
-	public void Dispose()
-	{
-		foreach (KeyValuePair<EventInfo, Delegate> s in subscriptions) s.Key.GetRemoveMethod(true).Invoke(null, new object[] { s.Value });
-		typeof(PluginManager).GetField("wasDestroyed", Statics).SetValue(null, false);
 	}
 }

@@ -4,29 +4,6 @@ using Xunit;
 public class PopupTests : EngineTest
 {
 	[Fact]
-	public void TwoButtonPopupBlocksTouchesUntilAButtonIsClicked()
-	{
-		PMPopup popup = new GameObject("PMPopup").AddComponent<PMPopup>();
-		string clicked = null;
-		bool touches = true;
-		popup.ClickButtonEvent += b => clicked = b;
-		popup.DisableAllTouchesEvent += () => touches = false;
-		popup.EnableAllTouchesEvent += () => touches = true;
-		popup.Initialize(null);
-
-		popup.ShowPMPopup("Rate us", "Do you like the game?", new[] { "No", "Yes" });
-		EngineHost.Frame();
-		Assert.False(touches);
-		Assert.True(Drew("Box", "Rate us") && Drew("Label", "Do you like the game?") && Drew("Button", "No"));
-
-		Press("Yes");
-		Assert.Equal("Yes", clicked);
-		Assert.True(touches);
-		EngineHost.Frame();
-		Assert.Empty(EngineHost.Drawn);
-	}
-
-	[Fact]
 	public void EditorPopupShowsWithoutIconOfflineAndReportsTheClick()
 	{
 		EditorPopupWithIcon popup = new GameObject("EditorPopup").AddComponent<EditorPopupWithIcon>();

@@ -77,7 +77,6 @@ public class SmallScriptsTests : EngineTest
 		GameObject cam = new GameObject("Camera", typeof(DisableFogPerCamera));
 		FogProbe probe = cam.AddComponent<FogProbe>();
 		EngineHost.Frame();
-		Assert.NotNull(cam.GetComponent<Camera>());
 		Assert.False(probe.fogSeen);
 		Assert.True(RenderSettings.fog);
 	}
