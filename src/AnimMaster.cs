@@ -300,7 +300,7 @@ public class AnimMaster : MonoBehaviour {
 				go.transform.position = Vector3.Lerp(startPos, toPos, (Time.realtimeSinceStartup - startCoroutineTime) / (time - wait));
 			}
 		}
-		if (ObjectIsNull(ID, go) && !Interrupt(ID) && !waitOnStart) yield return new WaitForSeconds(wait);
+		if (!ObjectIsNull(ID, go) && !Interrupt(ID) && !waitOnStart) yield return new WaitForSeconds(wait);
 		if (usedID.Contains(ID)){
 			go.transform.position = Vector3.Lerp(startPos, toPos, 1f);
 			usedID.Remove(ID);

@@ -177,9 +177,6 @@ public class BubblesManager : MonoBehaviour
 		for(int i = 0; i < bubbles.Count; i++)
 		{
 			bubbles[i].HideBubble();
-			// Tags of hidden bubbles go back to the queue so a later start can show the same ads
-			// again.
-			tags.Enqueue(bubbles[i].Tag);
 		}
 		
 		

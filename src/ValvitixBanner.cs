@@ -90,6 +90,7 @@ public class ValvitixBanner : MonoBehaviour {
 	
 	void Awake() {
 		DiscoverDeviceType();
+		SetScreenSize();
 		
 		DontDestroyOnLoad(gameObject);
 		

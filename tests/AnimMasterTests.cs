@@ -15,6 +15,9 @@ public class AnimMasterTests : EngineTest
 		int alpha = AnimMaster.ChangeAlphaTo(a, 0f, 0.5f);
 		int rotate = AnimMaster.Rotate(a, Quaternion.Euler(0f, 0f, 90f), 0.5f);
 		int curve = AnimMaster.CurveMove(b, new Vector3(0f, 4f, 0f), 0.5f, 1f, new Vector3(1f, 0f, 0f));
+		// Without waitOnStart the wait comes at the end: it moves for 0.6 s and stops at 1 s.
+		GameObject c = new GameObject("c");
+		int waitAtEnd = AnimMaster.MoveTo(c, new Vector3(3f, 0f, 0f), 1f, 0.4f, false);
 
 		EngineHost.Seconds(0.25f);
 		Assert.Equal(new Vector3(1f, 2f, 0f), b.transform.position);
@@ -26,6 +29,11 @@ public class AnimMasterTests : EngineTest
 		Assert.Equal(new Vector3(0f, 4f, 0f), b.transform.position);
 		Assert.Equal(new[] { scale, alpha, rotate, curve }, stopped);
 		Assert.False(AnimMaster.CoroutineStillAlive(scale));
+		EngineHost.Seconds(0.25f);
+		Assert.Equal(new Vector3(3f, 0f, 0f), c.transform.position);
+		Assert.DoesNotContain(waitAtEnd, stopped);
+		EngineHost.Seconds(0.3f);
+		Assert.Equal(waitAtEnd, stopped[4]);
 	}
 
 	[Fact]

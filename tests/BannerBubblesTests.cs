@@ -22,19 +22,19 @@ public class BannerBubblesTests : EngineTest
 	}
 
 	// The banner scene (camera, screen, lights, the fullscreen banner with the close button, the small banner under
-	// its top-left point, taps on layer 31), its BubblesManager with a camera, the bubble prefab and the config.
+	// its top-left point at the screen's top left corner, taps on layer 31), its BubblesManager with a camera, the
+	// bubble prefab and the config.
 	public BannerBubblesTests()
 	{
 		GameObject root = new GameObject("ValvitixBanner");
 		root.SetActive(false);
 		banner = root.AddComponent<ValvitixBanner>();
-		banner.ValvitixCamera = Make("ValvitixCamera", null, 100, 0, -10, 1, 0, typeof(Camera)).GetComponent<Camera>();
-		banner.ValvitixCamera.orthographicSize = 1;
+		banner.ValvitixCamera = Make("BannerCamera", null, 100, 0, -10, 1, 0, typeof(Camera)).GetComponent<Camera>();
 		banner.ValvitixScreen = Make("Screen", null, 100, 0, 2, 3, 0, typeof(Renderer));
 		banner.Lights = Make("Lights", null, 100, 0, 3, 3, 0, typeof(Renderer));
 		banner.ValvitixFullScreenBanner = Make("FullScreen", null, 100, 0, 1, 2, 31, typeof(Renderer), typeof(Collider));
 		banner.ValvitixCloseButton = Make("Close", banner.ValvitixFullScreenBanner.transform, 0.45f, 0.45f, -0.5f, 0.1f, 31, typeof(Renderer), typeof(Collider));
-		Transform topLeft = Make("TopLeft", null, 98.67f, 1, 0, 1, 0).transform;
+		Transform topLeft = Make("TopLeft", banner.ValvitixScreen.transform, -0.5f, 0.5f, 0, 1, 0).transform;
 		banner.ValvitixSmallBannerTopLeftPoint = Make("SmallBannerPoint", topLeft, 0, 0, 0, 1, 31, typeof(Collider));
 		banner.ValvitixSmallBanner = Make("SmallBanner", banner.ValvitixSmallBannerTopLeftPoint.transform, 0.5f, -0.5f, 0, 1, 31, typeof(Renderer));
 		manager = Make("Bubbles", null, 0, 0, 0, 1, 0, typeof(BubblesManager)).GetComponent<BubblesManager>();
@@ -83,6 +83,10 @@ public class BannerBubblesTests : EngineTest
 		new GameObject("BannerGUI", typeof(ValvitixBannerGUI));
 		PluginManager.ShowBanner();
 		Assert.Equal("Banner_1", Shown(banner.ValvitixSmallBanner));
+		// At the iPad landscape place, in pixels from the top left of the 1024x768 screen.
+		Vector3 corner = banner.ValvitixSmallBannerTopLeftPoint.transform.position, size = banner.ValvitixSmallBanner.renderer.bounds.size;
+		Vector3 topLeft = banner.ValvitixCamera.WorldToScreenPoint(corner), bottomRight = banner.ValvitixCamera.WorldToScreenPoint(corner + new Vector3(size.x, -size.y, 0));
+		Assert.Equal("20 350 728 90", $"{topLeft.x:0} {Screen.height - topLeft.y:0} {bottomRight.x - topLeft.x:0} {topLeft.y - bottomRight.y:0}");
 		PluginManager.HideBanner();
 		Assert.Equal("hidden", Shown(banner.ValvitixSmallBanner));
 		PluginManager.BlockAllAds();
@@ -245,5 +249,18 @@ public class BannerBubblesTests : EngineTest
 		PluginManager.HideInteractiveAd();
 		Assert.Equal(1, endsOfAd);
 		Assert.True(EngineHost.Until(() => manager.bubbles.Count == 0));
+		// The next session takes each hidden bubble's tag back once: default_1 then default_0 come out, and with
+		// default_1 tapped away default_1 comes again, not a second default_0.
+		PluginManager.ShowInteractiveAd();
+		Assert.True(EngineHost.Until(() => manager.bubbles.Count == 1));
+		EngineHost.Seconds(1);
+		BubbleAd first = manager.bubbles[0];
+		first.transform.position = Vector3.zero;
+		Assert.True(EngineHost.Until(() => manager.bubbles.Count == 2));
+		EngineHost.Seconds(1);
+		manager.bubbles[1].transform.position = new Vector3(2, 0, 0);
+		Tap(OnScreen(first), 1);
+		Assert.True(EngineHost.Until(() => first == null && manager.bubbles.Count == 2));
+		Assert.Equal(new[] { "default_0", "default_1" }, manager.bubbles.ConvertAll(x => x.Tag));
 	}
 }
