@@ -243,7 +243,7 @@ public class AnimMaster : MonoBehaviour {
 		float startSize = cam.orthographicSize;
 		while(Time.realtimeSinceStartup - startCoroutineTime < time) {		
 			yield return new WaitForEndOfFrame();
-			if (ObjectIsNull(ID, cam.gameObject)) break;
+			if (ObjectIsNull(ID, cam != null ? cam.gameObject : null)) break;
 			if (Interrupt(ID)) break;
 			cam.orthographicSize = Mathf.Lerp(startSize, toSize, (Time.realtimeSinceStartup - startCoroutineTime) / time);
 		}
@@ -300,8 +300,9 @@ public class AnimMaster : MonoBehaviour {
 				go.transform.position = Vector3.Lerp(startPos, toPos, (Time.realtimeSinceStartup - startCoroutineTime) / (time - wait));
 			}
 		}
-		if (!ObjectIsNull(ID, go) && !Interrupt(ID) && !waitOnStart) yield return new WaitForSeconds(wait);
-		if (usedID.Contains(ID)){
+		// The moving phase above already freed the ID of a destroyed or interrupted object.
+		if (usedID.Contains(ID) && !waitOnStart) yield return new WaitForSeconds(wait);
+		if (usedID.Contains(ID) && !ObjectIsNull(ID, go)){
 			go.transform.position = Vector3.Lerp(startPos, toPos, 1f);
 			usedID.Remove(ID);
 			OnStopAnim(ID);

@@ -45,20 +45,9 @@ public class BubbleStarter : MonoBehaviour {
 	{
 		instance = this;
 		
-		PluginManager.DisableAllTouchesEvent += () =>
-		{
-			// Hiding it only when shown keeps an explicit HideStarter in effect.
-			if(isShowed)
-				gameObject.SetActiveRecursively(false);
-
-			starterActive = false;
-		};
+		PluginManager.DisableAllTouchesEvent += OnDisableAllTouches;
 		
-		PluginManager.EnableAllTouchesEvent += () =>
-		{
-				gameObject.SetActiveRecursively(true);
-				starterActive = true;
-		};
+		PluginManager.EnableAllTouchesEvent += OnEnableAllTouches;
 
 
 
@@ -74,6 +63,31 @@ public class BubbleStarter : MonoBehaviour {
 		
 		
 		skin = (GUISkin) Resources.Load("PluginManager/ValvitixRevMob/RevMobGUISkin");
+	}
+
+	void OnDisableAllTouches()
+	{
+		// Hiding it only when shown keeps an explicit HideStarter in effect.
+		if(isShowed)
+			gameObject.SetActiveRecursively(false);
+
+		starterActive = false;
+	}
+
+	void OnEnableAllTouches()
+	{
+		if(isShowed)
+			gameObject.SetActiveRecursively(true);
+		// Taps are read only once a bubble has been spawned, which sets bubbleCamera.
+		starterActive = bubbleCamera != null;
+	}
+
+	// The events are static and outlive this object, e.g. across a scene load.
+	void OnDestroy()
+	{
+		PluginManager.DisableAllTouchesEvent -= OnDisableAllTouches;
+		PluginManager.EnableAllTouchesEvent -= OnEnableAllTouches;
+		PluginManager.PluginManagerIsReadyEvent -= WaitForPluginManager;
 	}
 	
 	IEnumerator WaitForIcon(string tag)

@@ -611,7 +611,8 @@ public class BubblesManager : MonoBehaviour
 					}
 
 					Vector3 dirVectJ = Vector3.zero;
-					if(dirVect.x == 0.0f)
+					// The slopes need both axes; a pair on one axis bounces along the centre line.
+					if(dirVect.x != 0.0f && dirVect.y != 0.0f)
 					{
 						float k = dirVect.y / dirVect.x;
 						float k_perp = - 1.0f / k;

@@ -47,16 +47,19 @@ public class AnimMasterTests : EngineTest
 		GameObject b = new GameObject("b");
 		int move = AnimMaster.MoveTo(a, new Vector3(4f, 0f, 0f), 1f);
 		int scale = AnimMaster.ScaleTo(b, new Vector3(3f, 3f, 3f), 1f);
+		GameObject c = new GameObject("c");
+		int waitAtEnd = AnimMaster.MoveTo(c, new Vector3(4f, 0f, 0f), 1f, 0.4f, false);
 		EngineHost.Seconds(0.25f);
 
 		AnimMaster.StopCoroutine(move);
 		Object.Destroy(b);
+		Object.Destroy(c);
 		EngineHost.Frames(2);
 		float x = a.transform.position.x;
 		EngineHost.Seconds(1f);
 
 		Assert.Equal(new[] { move }, interrupted);
-		Assert.Equal(new[] { scale }, lost);
+		Assert.Equal(new[] { scale, waitAtEnd }, lost);
 		Assert.Empty(stopped);
 		Assert.Equal(x, a.transform.position.x);
 		Assert.InRange(x, 0.9f, 1.2f);

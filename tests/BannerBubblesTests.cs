@@ -204,9 +204,35 @@ public class BannerBubblesTests : EngineTest
 		BubbleAd a = manager.bubbles[0], b = manager.bubbles[1];
 		b.transform.position = new Vector3(0.3f, 0, 0);
 		a.BubbleBounce(0.01f, new Vector3(0, 1, 0));
+		b.BubbleBounce(0.01f, new Vector3(-1, 0, 0));
 		EngineHost.Frame();
 		Assert.Equal(a.renderer.bounds.size.x, Vector3.Distance(a.transform.position, b.transform.position), 2);
 		Assert.True(b.Direction.x > 0.9f && a.Direction.x < -0.9f);
+		// Met on a diagonal, the one coming down keeps its sideways part and loses its part toward the other.
+		a.transform.position = Vector3.zero;
+		b.transform.position = new Vector3(0.3f, 0.3f, 0);
+		a.BubbleBounce(0.01f, new Vector3(0, 1, 0));
+		b.BubbleBounce(0.01f, new Vector3(0, -1, 0));
+		EngineHost.Frame();
+		Assert.True(b.Direction.x > 0.95f && Math.Abs(b.Direction.y) < 0.2f);
+	}
+
+	[Fact]
+	public void StarterWithoutABubbleIgnoresTapsWhenTouchesComeBack()
+	{
+		File.WriteAllText(Path.Combine(XmlLoader.GetXmlDirectoryPath(), "iospluginmanager.xml"), "<pluginmanager><parameter key=\"IN_REVIEW\">1</parameter>"
+			+ "<parameter key=\"BUBBLES_SEQUENCE\" type=\"sequence\">2;default_0;default_1</parameter></pluginmanager>");
+		new GameObject("BubbleStarter", typeof(BubbleStarter));
+		EngineHost.Frame();
+		PluginManager.ShowPopup("Rate us", "Do you like it?", new[] { "No", "Yes" });
+		EngineHost.Frame();
+		Press("Yes");
+		StringWriter log = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(log);
+		try { Tap(new Vector3(512, 384, 0), 2); }
+		finally { Console.SetOut(console); }
+		Assert.DoesNotContain("Exception", log.ToString());
 	}
 
 	[Fact]
