@@ -64,8 +64,8 @@ public class TextureOperations : MonoBehaviour {
 	
 	// VYTVORI MESH POMOCI FUNKCE CreateMeshOfType, VYTVORI MESHFILTER A VRATI HO
 	public MeshFilter CreateMeshFilterOfType(GraphicsComponent type){
-		// A MeshFilter is a component, so one made with new is not attached to any GameObject.
-		MeshFilter tempMesh = new MeshFilter();
+		// A MeshFilter is a component, so it gets a GameObject of its own.
+		MeshFilter tempMesh = new GameObject(type.ToString()).AddComponent<MeshFilter>();
 		Mesh mesh = CreateMeshOfType(type);
 		tempMesh.mesh = mesh;
 		

@@ -111,11 +111,11 @@ public class ValvitixBanner : MonoBehaviour {
 	void LoadGraphics(TYPE actType, int number) {
 		switch(actType) {
 			case TYPE.FULLSCREEN:
-				ValvitixFullScreenBanner.renderer.material.mainTexture = (Texture)Resources.LoadAssetAtPath("Assets/Plugins/PluginManager/ValvitixBannerGraphics/FullScreen/FullScreen_" + number.ToString() + ".png", typeof(Texture));
+				ValvitixFullScreenBanner.renderer.material.mainTexture = (Texture)Resources.Load("PluginManager/ValvitixBannerGraphics/FullScreen/FullScreen_" + number.ToString());
 	            break;
 			
 			case TYPE.BANNER:
-				ValvitixSmallBanner.renderer.material.mainTexture = (Texture)Resources.LoadAssetAtPath("Assets/Plugins/PluginManager/ValvitixBannerGraphics/Banner/Banner_" + number.ToString() + ".png", typeof(Texture));
+				ValvitixSmallBanner.renderer.material.mainTexture = (Texture)Resources.Load("PluginManager/ValvitixBannerGraphics/Banner/Banner_" + number.ToString());
 				ValvitixSmallBanner.renderer.material.mainTextureOffset	= TextureOperations.TilingToAtlasElementOfType(TextureOperations.GraphicsComponent.SmallBanner);
 				// Samples only 0.675 of the texture height, starting at the offset from
 				// TextureOperations.

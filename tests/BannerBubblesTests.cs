@@ -78,6 +78,8 @@ public class BannerBubblesTests : EngineTest
 	[Fact]
 	public void BannersShowAndHide()
 	{
+		// On a device, where the editor's asset loading answers nothing.
+		EngineHost.IsEditor = false;
 		int ends = 0;
 		banner.EndOfFullscreenAdEvent += () => ends++;
 		new GameObject("BannerGUI", typeof(ValvitixBannerGUI));

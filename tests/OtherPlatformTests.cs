@@ -63,7 +63,9 @@ public class OtherPlatformTests : EngineTest
 		TextureOperations ops = new GameObject("TextureOperations").AddComponent<TextureOperations>();
 		EngineHost.Frame();
 
-		Mesh mesh = ops.CreateMeshFilterOfType(TextureOperations.GraphicsComponent.SmallBanner).mesh;
+		MeshFilter filter = ops.CreateMeshFilterOfType(TextureOperations.GraphicsComponent.SmallBanner);
+		Assert.True(filter.gameObject != null);
+		Mesh mesh = filter.mesh;
 		Assert.Equal(new[] { 0, 1, 2, 2, 3, 0 }, mesh.triangles);
 		Assert.Equal(new Vector2(0f, 0.375f), mesh.uv1[3]);
 		Assert.Equal(new Vector2(1f, 0.325f), TextureOperations.TilingToAtlasElementOfType(TextureOperations.GraphicsComponent.SmallBanner));

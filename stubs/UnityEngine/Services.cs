@@ -88,9 +88,11 @@ namespace UnityEngine
 			return null;
 		}
 
+		// Editor only, as in Unity: a player gets null.
 		public static Object LoadAssetAtPath(string assetPath, Type type)
 		{
 			Object o;
+			if (!EngineHost.IsEditor) return null;
 			if (!EngineHost.assets.TryGetValue(assetPath, out o) && assetPath.StartsWith("Assets/"))
 			{
 				o = EngineHost.LoadFile(Path.Combine(EngineHost.AssetsPath, assetPath.Substring(7)));
