@@ -37,6 +37,12 @@ public class ValvitixMoreGamesButton : MonoBehaviour {
 		AnimMaster.stopAnimationEvent += EndOfAnim;
 	}
 
+	// The event is static; a press cut short here would never reach the end that clears the flag.
+	private void OnDestroy () {
+		AnimMaster.stopAnimationEvent -= EndOfAnim;
+		if (scaleDownId != -1 || scaleUpId != -1) clickRegistered = false;
+	}
+
 	private void HandleTouchDown( ObserverTouchPMGUI touch ) {
 		this.touch = touch;
 	}

@@ -11,6 +11,7 @@ public class ValvitixMoreGamesListManager : GridListManagerPMGUI {
 	private int maxElementCount = 20;
 	public List<ValvitixMoreGamesButton> listElements = new List<ValvitixMoreGamesButton>();
 	public List<MGApp> mgApps;
+	private Material[] baseClipMaterials;
 
 	public event Action PromoListInitialized;
 
@@ -61,7 +62,7 @@ public class ValvitixMoreGamesListManager : GridListManagerPMGUI {
 	private void InstantiateElementPool ()
 	{
 
-		// Pool size caps the list: more apps than maxElementCount would index past listElements.
+		// Pool size caps the list: apps past maxElementCount are left out of it.
 		for ( int i = 0; i < maxElementCount; i ++ ) {
 			ValvitixMoreGamesButton element = ((GameObject)Instantiate(listElement.gameObject)).GetComponent<ValvitixMoreGamesButton>();
 			element.transform.parent = transform;
@@ -75,14 +76,16 @@ public class ValvitixMoreGamesListManager : GridListManagerPMGUI {
 		GameObject[] elementList = null;
 		// Null means no elements; callers of CreateElementsForList must accept it.
 		if (mgApps == null) return null;
-		elementList = new GameObject[ mgApps.Count ];
+		int count = Math.Min(mgApps.Count, listElements.Count);
+		elementList = new GameObject[ count ];
 		ListClippingPMGUI listviewClip = (ListClippingPMGUI)list.GetComponent(typeof(ListClippingPMGUI));
-		Material[] clipMaterials = listviewClip.elementMaterials;
-		// Keeps the existing clip materials first and appends one icon material per app, so icons
-		// are clipped by the list view.
-		listviewClip.elementMaterials = new Material[mgApps.Count+clipMaterials.Length];
+		if (baseClipMaterials == null) baseClipMaterials = listviewClip.elementMaterials;
+		Material[] clipMaterials = baseClipMaterials;
+		// Keeps the list's own clip materials first and appends one icon material per app, so icons
+		// are clipped by the list view; a reload appends them anew.
+		listviewClip.elementMaterials = new Material[count+clipMaterials.Length];
 		for (int i = 0; i != clipMaterials.Length; i++) listviewClip.elementMaterials[i] = clipMaterials[i];
-		for( int i = 0; i < mgApps.Count; i ++ ) {
+		for( int i = 0; i < count; i ++ ) {
 			elementList[i] = CreateElement(listElements[i], mgApps[i]);
 			listviewClip.elementMaterials[clipMaterials.Length+i] = listElements[i].icon.renderer.material;
 		}

@@ -83,6 +83,14 @@ public class MoreGamesTests : PluginManagerTest
 		Assert.Null(Tap(buttons[2].transform));
 		Assert.Equal(0.9f, this.smallest, 3);
 		Assert.Equal(new[] { "AndroidPluginManager.appIsInstalled(com.example.racer)", "AndroidPluginManager.appIsInstalled(com.example.words)" }, TakeCalls());
+		// A button closed in the middle of its press leaves the other buttons their presses.
+		EngineHost.MousePosition = Camera.main.WorldToScreenPoint(buttons[0].transform.position);
+		EngineHost.SetMouseButton(0, true);
+		EngineHost.Frame();
+		EngineHost.SetMouseButton(0, false);
+		EngineHost.Frame();
+		UnityEngine.Object.Destroy(buttons[0].gameObject);
+		Assert.Equal("market://details?id=com.example.racer", Tap(buttons[1].transform));
 	}
 
 	[Fact]
@@ -102,5 +110,9 @@ public class MoreGamesTests : PluginManagerTest
 		manager.ReloadList();
 		Assert.Equal("RACER", buttons[0].name);
 		Assert.Equal(new[] { new Vector3(-50f, 50f, 0f), new Vector3(-50f, -50f, 0f), new Vector3(0f, -2000f, 0f) }, buttons.Select(b => b.position));
+		// More apps than the pool has buttons: the list shows as many as it has.
+		for (int i = 0; i < 20; i++) manager.mgApps.Add(new MGApp { Appid = "com.example.more" + i, Name = "MORE" + i, Tag = "MG_more" + i });
+		manager.ReloadList();
+		Assert.Equal("MORE17", manager.listElements[19].name);
 	}
 }
