@@ -15,9 +15,8 @@ using System.Collections;
 public class PluginManager : MonoBehaviour
 {
     /// <summary>
-    /// Set only inside StartPluginManager. A PluginManager that was placed on the scene by hand and
-    /// found there never gets a backend, so every call that reaches this field would throw
-    /// NullReferenceException.
+    /// Set only inside StartPluginManager, which also gives it to a PluginManager that was placed on
+    /// the scene by hand.
     /// </summary>
     private IPlatformPluginManager platformPluginManager;
 
@@ -675,12 +674,7 @@ public class PluginManager : MonoBehaviour
             // the main thread.
             if (instance == null)
             {
-                if (isPluginManagerOnScene())
-                {
-                    instance = FindPluginManagerOnScene();
-                }
-                else
-                    StartPluginManager();
+                StartPluginManager();
             }
             return instance;
         }
@@ -786,7 +780,7 @@ public class PluginManager : MonoBehaviour
         // Refuses to rebuild after a destroy; see wasDestroyed.
         if (wasDestroyed) return;
 
-        // Safe to call repeatedly; only the first call that finds nothing builds the hierarchy.
+        // Safe to call repeatedly; only the first call builds the hierarchy.
         if (instance != null)
         {   // plugin manager on uruchomiony
             return;
@@ -795,11 +789,10 @@ public class PluginManager : MonoBehaviour
         {
             if (instance == null)
             {
-                // A scene copy is adopted as is, and the platform wiring below is skipped for it.
+                // A scene copy is adopted, and gets the hierarchy, backend and wiring below.
                 if (isPluginManagerOnScene())
                 {
                     instance = FindPluginManagerOnScene();
-                    return;
                 }
             }
         }
@@ -811,7 +804,7 @@ public class PluginManager : MonoBehaviour
         // loads.
         GameObject go = new GameObject("PluginManagerStuff");
 
-        GameObject go2 = new GameObject("PluginManager", typeof(PluginManager));
+        GameObject go2 = instance != null ? instance.gameObject : new GameObject("PluginManager", typeof(PluginManager));
         go2.transform.parent = go.transform;
 
         // Assigned before the backend is created so that code reached from Initialize or from the

@@ -31,6 +31,15 @@ public class KitStartAndConfigTests : PluginManagerTest
 		Assert.Null(GameObject.Find("PluginManager"));
 	}
 
+	[Fact]
+	public void AManagerPlacedOnTheSceneIsTakenWithTheBackend()
+	{
+		PluginManager placed = new GameObject("PluginManager", typeof(PluginManager)).GetComponent<PluginManager>();
+		Assert.True(PluginManager.IsPluginManagerReady);
+		Assert.Same(placed, PluginManager.Instance);
+		Assert.Same(placed.transform, Backend.transform.parent);
+	}
+
 	[Theory]
 	[InlineData("kfthwi", true)]
 	[InlineData("Nexus 5", false)]
