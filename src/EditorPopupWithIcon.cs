@@ -103,8 +103,7 @@ public class EditorPopupWithIcon : MonoBehaviour, IPopupWithIcon
         if (www.isDone && string.IsNullOrEmpty(www.error))
         {
             string appInfo = www.text;
-            // The success path checks for an existing key but the failure path calls Add directly,
-            // so a repeated app id in the list can throw there.
+            // A repeated app id in the list keeps the first answer.
             if (!iconsUrl.ContainsKey(appId))
             {
                 iconsUrl.Add(appId, GetUrlFromAppInfo(appInfo));               
@@ -112,7 +111,10 @@ public class EditorPopupWithIcon : MonoBehaviour, IPopupWithIcon
         }
         else
         {
-            iconsUrl.Add(appId, null);
+            if (!iconsUrl.ContainsKey(appId))
+            {
+                iconsUrl.Add(appId, null);
+            }
             Debug.LogWarning("WARNING problem with connections to get itunes info about app " + appId);
         }
         iconSemafor--;

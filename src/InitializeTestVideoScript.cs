@@ -54,8 +54,11 @@ public class InitializeTestVideoScript : MonoBehaviour, IProvider, IVideoAds
         // ShowVideoForCoin nothing to instantiate.
         testVideoPlane = (GameObject)Resources.LoadAssetAtPath("Assets/Scripts/ValvitixUtils/PluginManager/EditorPlatform/TestVideo/Plane.prefab", typeof(GameObject));
 
-        // These are static events, so every Initialize call adds another handler and results are
-        // then delivered that many times.
+        // These are static events: the handlers come off first, so a second Initialize does not
+        // deliver results twice, and come off again at destroy.
+        PlayTestVideoScript.StopVideoEvent -= OnVideoWatchingCaneceled;
+        PlayTestVideoScript.StopVideoSuccessEvent -= OnVideoWatchedWithSuccess;
+        PlayTestVideoScript.StopVideoFailEvent -= OnFailWhileWathchingVideo;
         PlayTestVideoScript.StopVideoEvent += new AdAction(OnVideoWatchingCaneceled);
         PlayTestVideoScript.StopVideoSuccessEvent += OnVideoWatchedWithSuccess;
         PlayTestVideoScript.StopVideoFailEvent += new AdAction(OnFailWhileWathchingVideo);
@@ -71,6 +74,13 @@ public class InitializeTestVideoScript : MonoBehaviour, IProvider, IVideoAds
         Initialize(null, ids);
     }
     #endregion
+
+    void OnDestroy()
+    {
+        PlayTestVideoScript.StopVideoEvent -= OnVideoWatchingCaneceled;
+        PlayTestVideoScript.StopVideoSuccessEvent -= OnVideoWatchedWithSuccess;
+        PlayTestVideoScript.StopVideoFailEvent -= OnFailWhileWathchingVideo;
+    }
 
     private void OnVideoWatchingCaneceled()
     {

@@ -124,14 +124,17 @@ public class PMInteractiveIconsManager : MonoBehaviour
 		{
 			Debug.Log("VOLOLOLO");
 		}
-		// A cached remote list takes the place of the built-in list. If the saved path no longer
-		// exists, nothing is loaded here at all.
+		// A cached remote list takes the place of the built-in list while its file exists.
 		if (PlayerPrefs.GetString("PM_INTERACTIVE_ICONS_FILE", string.Empty) != string.Empty)
 		{
 			string savedFilePath = PlayerPrefs.GetString("PM_INTERACTIVE_ICONS_FILE");
 			if (File.Exists(savedFilePath))
 			{
 				this.LoadRemoteIconsList("file://" + savedFilePath);
+			}
+			else
+			{
+				this.LoadIconsList(resourcesPath, iconList);
 			}
 		}
 		else
@@ -253,8 +256,8 @@ public class PMInteractiveIconsManager : MonoBehaviour
 		{
 			bigScreen = true;
 		}
-		// The array is reused across rows. A short row keeps values left over from the row before,
-		// and the null check below only rejects rows before the first complete one.
+		// The array is reused across rows and cleared for each, so the null check below rejects a
+		// short row.
 		string[] fields = new string[5];
 		HashSet<string> parsedAppIds = new HashSet<string>();
 		for (int i = 0; i != lines.Length; i++)
@@ -262,6 +265,7 @@ public class PMInteractiveIconsManager : MonoBehaviour
 			int fieldStart = 0;
 			int fieldLength = 0;
 			int fieldIndex = 0;
+			Array.Clear(fields, 0, fields.Length);
 			for (int j = 0; j != lines[i].Length; j++)
 			{
 				if (lines[i][j] == ',' && !insideQuotes)
