@@ -87,8 +87,8 @@ public class CameraFollow : MonoBehaviour {
                 if(Mathf.Abs(cam.orthographicSize - targetCameraSize) < 0.025f){
                     updateCameraSize = false;
                     cam.orthographicSize = targetCameraSize;
-                    // Restores the enabled state saved by SwitchCameraSize, so a zoom alone does
-                    // not leave the camera following.
+                    // Restores the enabled state saved by SwitchCameraSize (or set by EnableFollow
+                    // since), so a zoom alone does not leave the camera following.
                     enabled = enableState;
                 }
             }
@@ -128,6 +128,7 @@ public class CameraFollow : MonoBehaviour {
             trans.rotation = Quaternion.Euler(targetEuler);
         }
         enabled = true;
+        enableState = true;
         updatePositions = true;
     }
 

@@ -29,12 +29,13 @@ public class GetRemoteAmountScript : MonoBehaviour {
 
 	/// <summary>
 	/// Fills the label right away; isSet and init are set after, so the first fill never waits for
-	/// the plugins.
+	/// the plugins, and the refresh fills it again once they are ready.
 	/// </summary>
 	void Start() {
 		SetAmount();
 		isSet = false;
 		init = true;
+		RefreshAmount();
 	}
 
 	void OnEnable() {

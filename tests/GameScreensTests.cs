@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -147,6 +148,16 @@ public class GameScreensTests : EngineTest
 		Assert.Equal(10f, cam.orthographicSize);
 		Assert.Equal(45f, Mathf.Abs(follow.GetTargetRotation().z));
 		Assert.Equal((follow.GetTargetRotation().z + 360f) % 360f, cam.transform.rotation.eulerAngles.z, 1);
+		// Zoomed while not following, and following again before the zoom ends: it goes on following.
+		follow.DisableFollow(false);
+		follow.SwitchCameraSize(20f);
+		follow.EnableFollow(false);
+		EngineHost.Seconds(3f);
+		target.position = new Vector3(5f, 5f, 0f);
+		follow.SetTarget(target);
+		EngineHost.Seconds(1f);
+		Assert.Equal(20f, cam.orthographicSize);
+		Assert.Equal(target.position, cam.transform.position);
 	}
 
 	[Fact]
@@ -318,6 +329,23 @@ public class GameScreensTests : EngineTest
 		EngineHost.Frames(3);
 		Assert.Equal("1.99", text(price));
 		Assert.Equal(new Vector3(0.5f, 0.5f, 1f), price.transform.localScale);
+	}
+
+	[Fact]
+	public void RemoteAmountShownBeforeTheKitIsReadyIsFilledOnceItIs()
+	{
+		// The cached config is no config: the kit waits for a refresh.
+		Directory.CreateDirectory(XmlLoader.GetXmlDirectoryPath());
+		File.WriteAllText(Path.Combine(XmlLoader.GetXmlDirectoryPath(), "iospluginmanager.xml"), "");
+		GetRemoteAmountScript rate = Label<GetRemoteAmountScript>("Rate");
+		rate.type = GetRemoteAmountScript.AmountType.RateMeAmount;
+		rate.gameObject.SetActive(true);
+		EngineHost.Frame();
+		Assert.Equal("0", rate.GetComponent<exSpriteFont>().text);
+
+		PluginManager.RefreshConfig("file://" + Path.Combine(Application.dataPath, "Resources/PluginManager/iospluginmanager.xml"));
+		EngineHost.Frames(3);
+		Assert.Equal("50", rate.GetComponent<exSpriteFont>().text);
 	}
 
 	[Fact]
