@@ -235,6 +235,11 @@ public class BubbleAd : MonoBehaviour {
     /// duration 0.15/n, and settles at scaleNormal when n reaches 5. Hide: it grows first, then
     /// shrinks to zero, and then EndOfbubbleEvent is raised.
     /// </summary>
+    // The event is static and would keep calling a destroyed bubble.
+    private void OnDestroy() {
+        AnimMaster.stopAnimationEvent -= EndOfAnim;
+    }
+
     private void EndOfAnim(int id) {
         if (id == scaleUpId) {
             if (show) {
