@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Jobs 5 and 6: ValvitixBanner's banners and the bubble ads, on a scene built as the Unity scene would hold it.
+// ValvitixBanner's banners and the bubble ads, on a scene built as the Unity scene would hold it.
 public class BannerBubblesTests : EngineTest
 {
 	ValvitixBanner banner;

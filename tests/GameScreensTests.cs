@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The game screens (jobs 25-33) on scenes built in code, and the rules they rest on.
+/// The game screens on scenes built in code, and the rules they rest on.
 /// </summary>
 public class GameScreensTests : EngineTest
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Classes of other platforms, unjoined but working when called (job 24).
+/// Classes of other platforms, unjoined but working when called.
 /// </summary>
 public class OtherPlatformTests : EngineTest
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// TimerScript, PulseScript, RotateScript, BubbleMovment and DisableFogPerCamera (job 34).
+/// TimerScript, PulseScript, RotateScript, BubbleMovment and DisableFogPerCamera.
 /// </summary>
 public class SmallScriptsTests : EngineTest
 {
