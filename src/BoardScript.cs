@@ -157,14 +157,14 @@ public class BoardScript : MonoBehaviour {
     /// Hide this instance.
     /// Hide hud and background
     /// </summary>
-    public void Hide(bool showGuiAnimImmediately = false){
+    public void Hide(bool hideGuiAnimImmediately = false){
 		if(status == Status.visible) {
 			status = Status.invisible;
 			toDisable.SetActive (false);
 			UnregisterCircles ();
 
 			foreach (GuiAnim anim in anims) {
-				if (showGuiAnimImmediately) {
+				if (hideGuiAnimImmediately) {
 					anim.HideImmediately ();
 				} else {
 					anim.Hide ();

@@ -19,7 +19,7 @@ public class ButtonSwitchController : MonoBehaviour {
 	public Color txtColorON;
 	public Color txtColorOFF;
 	
-	float steep;
+	float step;
 	
 	Vector3 targetRot;
 	float rotateFactorON;
@@ -28,7 +28,7 @@ public class ButtonSwitchController : MonoBehaviour {
 	// Use this for initialization
 	void Awake() {
 		targetRot=(rotateObject.localRotation).eulerAngles;
-		rotateFactorON = (float)targetRot.z;
+		rotateFactorON = targetRot.z;
 		// The off pose is the knob's starting angle turned half a circle.
 		rotateFactorOFF=rotateFactorON+180;
 	}
@@ -44,10 +44,10 @@ public class ButtonSwitchController : MonoBehaviour {
 		// end pose.
 		if(now||!gameObject.activeInHierarchy){
 			if(state)
-				steep=1;
+				step=1;
 			else
-				steep=0;
-			SetAnim(steep);
+				step=0;
+			SetAnim(step);
 		}else{
 			StartCoroutine("Anim");
 		}
@@ -58,20 +58,20 @@ public class ButtonSwitchController : MonoBehaviour {
 			do{
 				// Each fixed frame moves by animSpeed/100; at 5 that is 0.05, so about 20 steps.
 				// Overshoot past 0 or 1 is harmless because Lerp clamps the factor.
-				steep+=animSpeed*0.01f;
-				SetAnim(steep);
+				step+=animSpeed*0.01f;
+				SetAnim(step);
 				yield return new WaitForFixedUpdate();
-			}while(steep<1);
+			}while(step<1);
 		
-			steep=1;
+			step=1;
 		}else{
 			do{
-				steep-=animSpeed*0.01f;
-				SetAnim(steep);
+				step-=animSpeed*0.01f;
+				SetAnim(step);
 				yield return new WaitForFixedUpdate();
-			}while(steep>0);
+			}while(step>0);
 			
-			steep=0;
+			step=0;
 		}
 		
 		

@@ -39,12 +39,12 @@ public class CameraFollow : MonoBehaviour {
     private bool updatePositions;
     private Transform trans;
     public Vector3 delta;
-    private Vector3 targetEuler = new Vector3(0.0f, 0.0f, 0.0f);
+    private Vector3 targetEuler = Vector3.zero;
     public Vector3 defaultPosition;
     public Vector3 fromPosition;
     public Vector3 targetPosition;
     private float targetCameraSize = 20.0f;
-    private float linearSteep;
+    private float linearStep;
     private bool updateRotation;
     private bool updateCameraSize;
     private bool enableState;
@@ -98,12 +98,12 @@ public class CameraFollow : MonoBehaviour {
                 targetPosition = target.position + delta;
                 if(cameraFollowType == CameraFollowType.lerp){
                     trans.position = Vector3.Lerp(trans.position, targetPosition, Time.smoothDeltaTime * speed);
-                }else if(linearSteep < 1.0f){
+                }else if(linearStep < 1.0f){
                     // In linear mode the step grows by speed times 0.015 each frame, not each
                     // second; with speed 5 the move takes about 14 frames. It can pass 1, and
                     // Vector3.Lerp clamps it there.
-                    linearSteep += speed * 0.015f;
-                    trans.position = Vector3.Lerp(fromPosition, targetPosition, linearSteep);
+                    linearStep += speed * 0.015f;
+                    trans.position = Vector3.Lerp(fromPosition, targetPosition, linearStep);
                 }
             }
             if(updateRotation){
@@ -151,7 +151,7 @@ public class CameraFollow : MonoBehaviour {
     /// Sets the target.
     /// </summary>
     public void SetTarget(Transform newTarget){
-        linearSteep = 0.0f;
+        linearStep = 0.0f;
         // Linear mode interpolates from the position at the moment of the switch, so the step is
         // reset to start a new path.
         fromPosition = trans.position;

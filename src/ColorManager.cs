@@ -31,10 +31,10 @@ public class ColorManager : MonoBehaviour {
 		// Moves to the next color and wraps to 0 after the last one; an empty array leaves an
 		// index that GetActuallyColor cannot read.
 		currentIndex = currentIndex + 1 < circlesColors.Length ? currentIndex + 1 : currentIndex + 1 - circlesColors.Length;
-        int temp = randomIndex;
+        int previousIndex = randomIndex;
         do{
             randomIndex = Random.Range(0, circlesColors.Length);
-        }while(randomIndex == temp && circlesColors.Length > 1);
+        }while(randomIndex == previousIndex && circlesColors.Length > 1);
 	}
 
 	/// <summary>

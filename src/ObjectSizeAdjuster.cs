@@ -54,12 +54,12 @@ public class ObjectSizeAdjuster : MonoBehaviour
 		if (boundingBox == Vector2.zero)
 			return startScale;
 
-		float a = (boundingBox.x / rend.bounds.size.x) * fulfillmentFactor;
-		float b = (boundingBox.y / rend.bounds.size.y) * fulfillmentFactor;
+		float ratioX = (boundingBox.x / rend.bounds.size.x) * fulfillmentFactor;
+		float ratioY = (boundingBox.y / rend.bounds.size.y) * fulfillmentFactor;
 
 		// The smaller ratio wins so both sides fit, e.g. box 4x2 over bounds 2x2 gives ratios 2
 		// and 1, so the scale becomes 1.
-		proportion = (a < b ? a : b);
+		proportion = (ratioX < ratioY ? ratioX : ratioY);
 		// A zero-width or zero-height renderer divides to infinity; keep the scale at 1 instead.
 		proportion = float.IsInfinity (proportion) ? 1 : proportion;
 		destScale = new Vector3 (proportion * trans.localScale.x, proportion * trans.localScale.y, 1);

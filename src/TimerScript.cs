@@ -65,16 +65,16 @@ public class TimerScript : MonoBehaviour
 		float percentage = isRevert == true ? 1F : 0F;
 		// Example: a speed of 0.65 gives steps of 0.0065 per fixed step, about 154 steps per full
 		// turn.
-		float steep = speed / 100F;
+		float step = speed / 100F;
 
 		if(isRevert == true)
 		{
 			do
 			{
-				percentage -= steep;
+				percentage -= step;
 				ShowPercentage(percentage);
 				yield return new WaitForFixedUpdate();
-			}while(percentage > 0F + steep);
+			}while(percentage > 0F + step);
 			// The loop stops up to one step short, so the end value is drawn exactly here.
 			ShowPercentage(0F);
 		}
@@ -82,11 +82,11 @@ public class TimerScript : MonoBehaviour
 		{
 			do
 			{
-				percentage += steep;
+				percentage += step;
 				ShowPercentage(percentage);
 				
 				yield return new WaitForFixedUpdate();
-			}while(percentage < 1F - steep);
+			}while(percentage < 1F - step);
 			ShowPercentage(1F);
 		}
 	}
