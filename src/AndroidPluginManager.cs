@@ -883,9 +883,9 @@ public class AndroidPluginManager : MonoBehaviour, IPlatformPluginManager
 		return this.Ask<bool>("isAchievementReached", achievementId);
 	}
 
-	public void ReportAchievement(string achevemenetId, float percent)
+	public void ReportAchievement(string achievementId, float percent)
 	{
-		this.Call("reportAchievement", achevemenetId, percent);
+		this.Call("reportAchievement", achievementId, percent);
 	}
 
 	public void ResetAchievements()

@@ -320,9 +320,9 @@ public interface IPlatformPluginManager
 	/// <summary>
 	/// Report the achievement to Game Center
 	/// </summary>
-	/// <param name="achevemenetId">Achevemenet identifier.</param>
+	/// <param name="achievementId">Achievement identifier.</param>
 	/// <param name="percent">Percent.</param>
-	void ReportAchievement(string achevemenetId, float percent);
+	void ReportAchievement(string achievementId, float percent);
 	
 	/// <summary>
 	/// Resets achievements on Game Center

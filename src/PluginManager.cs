@@ -421,10 +421,10 @@ public class PluginManager : MonoBehaviour
         if (PromptWithOneFieldFinishedEvent != null)
             PromptWithOneFieldFinishedEvent(text);
     }
-    protected static void OnPomptFinished(string text1, string test2)
+    protected static void OnPomptFinished(string text1, string text2)
     {
         if (PromptWithTwoFieldFinishedEvent != null)
-            PromptWithTwoFieldFinishedEvent(text1, test2);
+            PromptWithTwoFieldFinishedEvent(text1, text2);
     }
     protected static void OnPomptCancelled()
     {
@@ -714,8 +714,7 @@ public class PluginManager : MonoBehaviour
         {
             // Defaults to 1 when the key is absent, so background ads count as active until they
             // are explicitly set off. The value persists across launches through PlayerPrefs.
-            int a = PlayerPrefs.GetInt("PM_BACKGROUND_AD_ACTIVE", 1);
-            return a == 1;
+            return PlayerPrefs.GetInt("PM_BACKGROUND_AD_ACTIVE", 1) == 1;
         }
         set
         {
@@ -810,7 +809,7 @@ public class PluginManager : MonoBehaviour
         // Assigned before the backend is created so that code reached from Initialize or from the
         // event wiring already sees a non-null instance.
         instance = go2.GetComponent<PluginManager>();
-        DontDestroyOnLoad(go.gameObject);
+        DontDestroyOnLoad(go);
 
         go2 = new GameObject("XmlLoader", typeof(XmlLoader));
         go2.transform.parent = go.transform;
@@ -2269,7 +2268,7 @@ public class PluginManager : MonoBehaviour
 
         // Only values with the default type or the sequence type are returned as text. Any other
         // structured type gives an empty string; use TryGetRemoteStructure for those.
-        if (platformPluginManager.RemoteParameters[key].Type != default(PMXmlValueType) && platformPluginManager.RemoteParameters[key].Type != PMXmlValueType.sequence)
+        if (platformPluginManager.RemoteParameters[key].Type != PMXmlValueType.standard && platformPluginManager.RemoteParameters[key].Type != PMXmlValueType.sequence)
         {
             if (Logger.DEBUG) Logger.Log("WARNING: Plugin Manager have parameter with key=" + key + " but this parameter is not just standard string");
             return string.Empty;
@@ -2453,9 +2452,9 @@ public class PluginManager : MonoBehaviour
         return platformPluginManager.IsAchievementReached(achievementId);
     }
 
-    private void reportAchievement(string achevemenetId, float percent)
+    private void reportAchievement(string achievementId, float percent)
     {
-        platformPluginManager.ReportAchievement(achevemenetId, percent);
+        platformPluginManager.ReportAchievement(achievementId, percent);
     }
 
     private void resetAchievements()
@@ -3014,8 +3013,7 @@ public class PluginManager : MonoBehaviour
     private static PluginManager FindPluginManagerOnScene()
     {
         // When more than one manager exists, it is unspecified which one is returned.
-        PluginManager pm = (PluginManager)FindObjectOfType(typeof(PluginManager));
-        return pm;
+        return (PluginManager)FindObjectOfType(typeof(PluginManager));
     }
     #endregion
 
@@ -3028,11 +3026,11 @@ public class PluginManager : MonoBehaviour
         {
             // Both sides are upper-cased with the current culture, so the match ignores case. For
             // example, "kfthwi" matches "KFTHWI".
-            string temp = kindle.ToUpper();
-            string temp2 = androidDeviceModel.ToUpper();
-            if (temp2.Contains(temp))
+            string marker = kindle.ToUpper();
+            string model = androidDeviceModel.ToUpper();
+            if (model.Contains(marker))
             {
-                Logger.Log("DISCOVERED KINDLE: " + temp2);
+                Logger.Log("DISCOVERED KINDLE: " + model);
                 return true;
             }
         }
