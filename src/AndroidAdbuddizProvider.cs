@@ -118,10 +118,9 @@ public class AndroidAdbuddizProvider : MonoBehaviour, IAdsProvider, IProvider
 			this.transform.parent = parent;
 		}
 
-		GameObject delegateObject = null;
 		// The listener lives on its own GameObject; it is parented only when a parent is given,
 		// otherwise it stays at the scene root.
-		delegateObject = new GameObject("AdBuddizListener", typeof(AdBuddizListener));
+		GameObject delegateObject = new GameObject("AdBuddizListener", typeof(AdBuddizListener));
 
 		if(parent != null)
 		{

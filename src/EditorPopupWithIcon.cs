@@ -128,16 +128,14 @@ public class EditorPopupWithIcon : MonoBehaviour, IPopupWithIcon
     {
         const string key = "artworkUrl60\":\"";
 
-        int loadStringIndex = appInfo.IndexOf(key);
-        if (loadStringIndex == -1)
+        int urlStart = appInfo.IndexOf(key);
+        if (urlStart == -1)
         {
             return null;
         }
-        loadStringIndex += key.Length;
-        int loadStringIndexEnd = appInfo.IndexOf('\"', loadStringIndex);
-        string result = appInfo.Substring(loadStringIndex, loadStringIndexEnd - loadStringIndex);
-
-        return result;
+        urlStart += key.Length;
+        int urlEnd = appInfo.IndexOf('\"', urlStart);
+        return appInfo.Substring(urlStart, urlEnd - urlStart);
     }
 
     /// <summary>

@@ -74,8 +74,8 @@ public class PMInteractiveIconsManager : MonoBehaviour
 		this.appIdsByPriority = new List<string>();
 		this.appIds = new List<string>();
 		this.appIdsPriority = new Dictionary<string, int>();
-		this.usedAppIds = new HashSet<string>();
-		this.actualUsedAppIds = new HashSet<string>();
+		this.listedAppIds = new HashSet<string>();
+		this.shownAppIds = new HashSet<string>();
 		this.problematicAppIds = new Queue<KeyValuePair<float, string>>();
 		Camera[] allCameras = Camera.allCameras;
 		Camera camera = null;
@@ -108,10 +108,7 @@ public class PMInteractiveIconsManager : MonoBehaviour
 		UnityEngine.Object existingObserver = UnityEngine.Object.FindObjectOfType(typeof(DragObserverPMGUI));
 		if (existingObserver == null)
 		{
-			GameObject observerObject = new GameObject("DragObserverPMGUI", new Type[]
-			{
-				typeof(DragObserverPMGUI)
-			});
+			GameObject observerObject = new GameObject("DragObserverPMGUI", typeof(DragObserverPMGUI));
 			observerObject.transform.parent = base.transform.parent;
 			DragObserverPMGUI dragObserverPMGUI = (DragObserverPMGUI)observerObject.GetComponent(typeof(DragObserverPMGUI));
 			dragObserverPMGUI.Cam = this.pmCamera;
@@ -361,7 +358,7 @@ public class PMInteractiveIconsManager : MonoBehaviour
 		{
 			// Only a remote list replaces the set of ids allowed back into the queue. The first
 			// remote parse also shows icons in every place already registered.
-			this.usedAppIds = parsedAppIds;
+			this.listedAppIds = parsedAppIds;
 			this.RefreshQueue();
 			if (!this.haveConfig)
 			{
@@ -492,9 +489,9 @@ public class PMInteractiveIconsManager : MonoBehaviour
 		{
 			this.problematicAppIds.Enqueue(new KeyValuePair<float, string>(Time.realtimeSinceStartup, this.icons[iconId].Appid));
 		}
-		if (this.actualUsedAppIds.Contains(this.icons[iconId].Appid))
+		if (this.shownAppIds.Contains(this.icons[iconId].Appid))
 		{
-			this.actualUsedAppIds.Remove(this.icons[iconId].Appid);
+			this.shownAppIds.Remove(this.icons[iconId].Appid);
 		}
 		if (this.usedIcons.Contains(iconId))
 		{
@@ -575,9 +572,9 @@ public class PMInteractiveIconsManager : MonoBehaviour
 		{
 			this.appIdsPriority = new Dictionary<string, int>();
 		}
-		if (this.usedAppIds == null)
+		if (this.listedAppIds == null)
 		{
-			this.usedAppIds = new HashSet<string>();
+			this.listedAppIds = new HashSet<string>();
 		}
 		if (this.problematicAppIds == null)
 		{
@@ -626,7 +623,7 @@ public class PMInteractiveIconsManager : MonoBehaviour
 		}
 		// By this point the app id has already left the queue. When refused here it is not put
 		// back.
-		if (this.actualUsedAppIds.Contains(appId))
+		if (this.shownAppIds.Contains(appId))
 		{
 			if (Logger.DEBUG)
 			{
@@ -634,7 +631,7 @@ public class PMInteractiveIconsManager : MonoBehaviour
 			}
 			return false;
 		}
-		this.actualUsedAppIds.Add(appId);
+		this.shownAppIds.Add(appId);
 		this.usedIcons.Add(icon.Id);
 		this.pmCamera.gameObject.SetActiveRecursively(true);
 		icon.Show(appId);
@@ -684,7 +681,7 @@ public class PMInteractiveIconsManager : MonoBehaviour
 		this.appIds.Clear();
 		for (int i = 0; i != this.appIdsByPriority.Count; i++)
 		{
-			if (!this.actualUsedAppIds.Contains(this.appIdsByPriority[i]))
+			if (!this.shownAppIds.Contains(this.appIdsByPriority[i]))
 			{
 				this.appIds.Add(this.appIdsByPriority[i]);
 			}
@@ -711,7 +708,7 @@ public class PMInteractiveIconsManager : MonoBehaviour
 		}
 		for (int i = this.appIdsByPriority.Count - 1; i >= 0; i--)
 		{
-			if (this.appIdsPriority[this.appIdsByPriority[i]] <= 9 && !this.actualUsedAppIds.Contains(this.appIdsByPriority[i]))
+			if (this.appIdsPriority[this.appIdsByPriority[i]] <= 9 && !this.shownAppIds.Contains(this.appIdsByPriority[i]))
 			{
 				this.appIds.Insert(0, this.appIdsByPriority[i]);
 			}
@@ -724,7 +721,7 @@ public class PMInteractiveIconsManager : MonoBehaviour
 	/// </summary>
 	private void PutToQueue(string appId)
 	{
-		if (this.usedAppIds.Contains(appId))
+		if (this.listedAppIds.Contains(appId))
 		{
 			int insertIndex = -1;
 			if (this.appIdsPriority[appId] <= 3)
@@ -754,7 +751,7 @@ public class PMInteractiveIconsManager : MonoBehaviour
 		int index = 0;
 		while (index < this.appIds.Count)
 		{
-			if (!this.usedAppIds.Contains(this.appIds[index]))
+			if (!this.listedAppIds.Contains(this.appIds[index]))
 			{
 				this.appIds.RemoveAt(index);
 			}
@@ -849,13 +846,7 @@ public class PMInteractiveIconsManager : MonoBehaviour
 		}
 		if (Logger.DEBUG)
 		{
-			Logger.Log(string.Concat(new object[]
-			{
-				"PMIM icons=",
-				this.icons,
-				" usedIcons=",
-				this.usedIcons
-			}));
+			Logger.Log("PMIM icons=" + this.icons + " usedIcons=" + this.usedIcons);
 		}
 	}
 
@@ -889,14 +880,7 @@ public class PMInteractiveIconsManager : MonoBehaviour
 		}
 		else if (Logger.DEBUG)
 		{
-			Logger.Log(string.Concat(new object[]
-			{
-				"PMInteractiveIconsManager Unregister place <",
-				place.x,
-				", ",
-				place.y,
-				"> not possible, this place was never register"
-			}));
+			Logger.Log("PMInteractiveIconsManager Unregister place <" + place.x + ", " + place.y + "> not possible, this place was never register");
 		}
 	}
 
@@ -944,9 +928,9 @@ public class PMInteractiveIconsManager : MonoBehaviour
 
 	private int failCounter = -1;
 
-	private HashSet<string> usedAppIds;
+	private HashSet<string> listedAppIds;
 
-	private HashSet<string> actualUsedAppIds;
+	private HashSet<string> shownAppIds;
 
 	private Queue<KeyValuePair<float, string>> problematicAppIds;
 
