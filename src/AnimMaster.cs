@@ -357,15 +357,15 @@ public class AnimMaster : MonoBehaviour {
 
 	private IEnumerator animRotate (GameObject go, Quaternion toRotation, float time, int ID) {
 		float startCoroutineTime = Time.realtimeSinceStartup;
-		Quaternion startPos = go.transform.localRotation;
+		Quaternion startRotation = go.transform.localRotation;
 		while(Time.realtimeSinceStartup - startCoroutineTime < time) {		
 			yield return new WaitForEndOfFrame();
 			if (ObjectIsNull(ID, go)) break;
 			if (Interrupt(ID)) break;
-			go.transform.localRotation = Quaternion.Lerp(startPos, toRotation, (Time.realtimeSinceStartup - startCoroutineTime) / time);
+			go.transform.localRotation = Quaternion.Lerp(startRotation, toRotation, (Time.realtimeSinceStartup - startCoroutineTime) / time);
 		}
 		if (usedID.Contains(ID)){
-			go.transform.localRotation = Quaternion.Lerp(startPos, toRotation, 1f);
+			go.transform.localRotation = Quaternion.Lerp(startRotation, toRotation, 1f);
 			usedID.Remove(ID);
 			OnStopAnim(ID);
 		}

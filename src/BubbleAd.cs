@@ -68,7 +68,7 @@ public class BubbleAd : MonoBehaviour {
     public bool bounce = false;
 
     public const float START_SPEED = 0.2f;
-    private const float accelearate = 0.99f;
+    private const float speedDecay = 0.99f;
     private bool move = false;
     private Vector3 hVect, dist;
 
@@ -171,7 +171,7 @@ public class BubbleAd : MonoBehaviour {
 
             // Speed decays by 1% each step; starting at 0.2 it falls under 0.005 after about 367
             // steps, and then the bubble stops.
-            speed *= accelearate;
+            speed *= speedDecay;
 
             if (speed < 0.005f) {
                 move = false;
@@ -246,9 +246,9 @@ public class BubbleAd : MonoBehaviour {
                 showStep++;
                 if (showStep <= 5) {
                     if (showStep == 5) {
-                        scaleDownId = AnimMaster.ScaleTo(gameObject, scaleNormal, 0.15f / ((float)showStep));
+                        scaleDownId = AnimMaster.ScaleTo(gameObject, scaleNormal, 0.15f / showStep);
                     } else {
-                        scaleDownId = AnimMaster.ScaleTo(gameObject, scaleNormal - scaleStep / ((float)showStep), 0.15f / ((float)showStep));
+                        scaleDownId = AnimMaster.ScaleTo(gameObject, scaleNormal - scaleStep / showStep, 0.15f / showStep);
                     }
                 }
             } else {
@@ -261,9 +261,9 @@ public class BubbleAd : MonoBehaviour {
                 showStep++;
                 if (showStep <= 5) {
                     if (showStep == 5) {
-                        scaleUpId = AnimMaster.ScaleTo(gameObject, scaleNormal, 0.15f / ((float)showStep));
+                        scaleUpId = AnimMaster.ScaleTo(gameObject, scaleNormal, 0.15f / showStep);
                     } else {
-                        scaleUpId = AnimMaster.ScaleTo(gameObject, scaleNormal + scaleStep / ((float)showStep), 0.15f / ((float)showStep));
+                        scaleUpId = AnimMaster.ScaleTo(gameObject, scaleNormal + scaleStep / showStep, 0.15f / showStep);
                     }
 
                 }
@@ -316,7 +316,7 @@ public class BubbleAd : MonoBehaviour {
     public void ShowBubble() {
         showStep = 1;
         show = true;
-        scaleUpId = AnimMaster.ScaleFromTo(gameObject, scaleSmall, scaleNormal + scaleStep / ((float)showStep), 0.3f);
+        scaleUpId = AnimMaster.ScaleFromTo(gameObject, scaleSmall, scaleNormal + scaleStep / showStep, 0.3f);
     }
 
     public void HideBubble() {

@@ -34,7 +34,7 @@ public class BubblesManager : MonoBehaviour
 	/// Update calls per spawn attempt, so with about 60 frames per second a new bubble is tried
 	/// roughly every half second.
 	/// </summary>
-	private const int spawnAfterTicket = 30;
+	private const int spawnAfterTicks = 30;
 	
 	public List<BubbleAd> bubbles;
 	public Camera bubbleCamera;
@@ -68,7 +68,7 @@ public class BubblesManager : MonoBehaviour
 	
 	private bool detectAcceleration = true;
 	
-	private int spawnTicket = 0;
+	private int spawnTicks = 0;
 	public float touchStartTime;
 	public float touchClickStartTime;
 	private float shift;
@@ -226,18 +226,18 @@ public class BubblesManager : MonoBehaviour
 		}
 		else
 		{
-			int i = GetDefaultIcon();
-			if(!PMResourcesManager.HaveResource(PMResourceType.bubbles, "default_" + i))
+			int iconIndex = GetDefaultIcon();
+			if(!PMResourcesManager.HaveResource(PMResourceType.bubbles, "default_" + iconIndex))
 			{
-				PMResourcesManager.TryLoadResourceFromPath(PMResourceType.bubbles, "default_" + i, "PluginManager/BubbleIcon/default_" + i);
+				PMResourcesManager.TryLoadResourceFromPath(PMResourceType.bubbles, "default_" + iconIndex, "PluginManager/BubbleIcon/default_" + iconIndex);
 			}
-			bubbleAd.Init(tag, PMResourcesManager.GetResource(PMResourceType.bubbles, "default_" + i));
+			bubbleAd.Init(tag, PMResourcesManager.GetResource(PMResourceType.bubbles, "default_" + iconIndex));
 		}
 		
 		
 		
 		bubble.transform.parent = transform;
-		bubble.gameObject.layer = bubbleLayer;
+		bubble.layer = bubbleLayer;
 		
 		
 		// Half the rendered height, used as the radius so the bubble's edge, not its centre,
@@ -338,12 +338,12 @@ public class BubblesManager : MonoBehaviour
 		if(waitForSpawn)
 			return;
 		
-		spawnTicket++;
-		if(spawnTicket % spawnAfterTicket == 0)
+		spawnTicks++;
+		if(spawnTicks % spawnAfterTicks == 0)
 		{
-			spawnTicket = 0;
+			spawnTicks = 0;
 			// The counter is reset before this check, so a full screen waits another
-			// spawnAfterTicket frames before retrying.
+			// spawnAfterTicks frames before retrying.
 			if(bubbles.Count >= maxBubbles)
 			{
 				return;
@@ -470,7 +470,7 @@ public class BubblesManager : MonoBehaviour
 		
 		// Spawn comes before movement so a new bubble is moved and checked in the same frame it
 		// appears.
-		TrySpawnNewBubble(); // Spawn every spawnAfterTicket update call
+		TrySpawnNewBubble(); // Spawn every spawnAfterTicks update call
 		GetInput();
 				
 		if(detectAcceleration)

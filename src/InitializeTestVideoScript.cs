@@ -59,9 +59,9 @@ public class InitializeTestVideoScript : MonoBehaviour, IProvider, IVideoAds
         PlayTestVideoScript.StopVideoEvent -= OnVideoWatchingCaneceled;
         PlayTestVideoScript.StopVideoSuccessEvent -= OnVideoWatchedWithSuccess;
         PlayTestVideoScript.StopVideoFailEvent -= OnFailWhileWathchingVideo;
-        PlayTestVideoScript.StopVideoEvent += new AdAction(OnVideoWatchingCaneceled);
+        PlayTestVideoScript.StopVideoEvent += OnVideoWatchingCaneceled;
         PlayTestVideoScript.StopVideoSuccessEvent += OnVideoWatchedWithSuccess;
-        PlayTestVideoScript.StopVideoFailEvent += new AdAction(OnFailWhileWathchingVideo);
+        PlayTestVideoScript.StopVideoFailEvent += OnFailWhileWathchingVideo;
 
         if (Logger.DEBUG)
         {

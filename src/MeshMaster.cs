@@ -35,10 +35,10 @@ public class MeshMaster : MonoBehaviour {
 		float h = renderer.sharedMaterial.mainTexture.height / SizeForPixelPerfect.y;
 		Vector3 scale;
 		scale.z = 1;
-		float Constant = SizeForPixelPerfect.x / SizeForPixelPerfect.y;
+		float referenceAspect = SizeForPixelPerfect.x / SizeForPixelPerfect.y;
 		// Ortho size is half the view height, so 2 * size * aspect is the view width in world
 		// units.
-		scale.x = mainCamera.orthographicSize * 2 * Constant * w;
+		scale.x = mainCamera.orthographicSize * 2 * referenceAspect * w;
 		scale.y = mainCamera.orthographicSize * 2 * h;
 		transform.localScale = scale;
 	}

@@ -65,11 +65,11 @@ public class TextureOperations : MonoBehaviour {
 	// VYTVORI MESH POMOCI FUNKCE CreateMeshOfType, VYTVORI MESHFILTER A VRATI HO
 	public MeshFilter CreateMeshFilterOfType(GraphicsComponent type){
 		// A MeshFilter is a component, so it gets a GameObject of its own.
-		MeshFilter tempMesh = new GameObject(type.ToString()).AddComponent<MeshFilter>();
+		MeshFilter meshFilter = new GameObject(type.ToString()).AddComponent<MeshFilter>();
 		Mesh mesh = CreateMeshOfType(type);
-		tempMesh.mesh = mesh;
+		meshFilter.mesh = mesh;
 		
-		return tempMesh;
+		return meshFilter;
 	}
 	
 	/// <summary>

@@ -463,9 +463,9 @@ public class ValvitixBanner : MonoBehaviour {
 		
 		Ray 			ray 			= new Ray ();
 
-		position = (Vector3)GetScreenMousePosition();
+		position = GetScreenMousePosition();
 	
-		ray = ValvitixCamera.ScreenPointToRay (new Vector3 (position.x, position.y, position.z));
+		ray = ValvitixCamera.ScreenPointToRay (position);
 		
 		if (buttonHitted == false)
 		{
