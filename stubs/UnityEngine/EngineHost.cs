@@ -268,8 +268,8 @@ namespace UnityEngine
 			Quaternion rot = t.rotation;
 			ChangeActivity(t.go, delegate
 			{
-				if (t.up != null) t.up.kids.Remove(t);
-				t.up = parent;
+				if (t.parentTransform != null) t.parentTransform.kids.Remove(t);
+				t.parentTransform = parent;
 				if (parent != null) parent.kids.Add(t);
 			});
 			t.position = pos;
@@ -292,7 +292,7 @@ namespace UnityEngine
 				foreach (GameObject x in tree)
 					foreach (Component c in x.comps.ToArray())
 						if (c is MonoBehaviour && ((MonoBehaviour)c).awoken) Call((MonoBehaviour)c, "OnDestroy", 0, null);
-				if (g.transform.up != null) g.transform.up.kids.Remove(g.transform);
+				if (g.transform.parentTransform != null) g.transform.parentTransform.kids.Remove(g.transform);
 				foreach (GameObject x in tree) Forget(x);
 			}
 			else if (o is Component && !(o is Transform))
@@ -398,7 +398,7 @@ namespace UnityEngine
 				u.lp = s == root ? t.position : t.lp;
 				u.lr = s == root ? t.rotation : t.lr;
 				u.ls = t.ls;
-				if (s != root) { u.up = (Transform)map[t.up]; u.up.kids.Add(u); }
+				if (s != root) { u.parentTransform = (Transform)map[t.parentTransform]; u.parentTransform.kids.Add(u); }
 				made.Add(g);
 			}
 			foreach (GameObject s in tree)

@@ -68,7 +68,7 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public int layer { get; set; }
 		public bool activeSelf { get { return self; } }
-		public bool activeInHierarchy { get { return self && !destroyed && (transform.up == null ? inScene : transform.up.go.activeInHierarchy); } }
+		public bool activeInHierarchy { get { return self && !destroyed && (transform.parentTransform == null ? inScene : transform.parentTransform.go.activeInHierarchy); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 
 		public void SetActive(bool value)
@@ -200,33 +200,33 @@ namespace UnityEngine
 	{
 		internal Vector3 lp, ls = new Vector3(1f, 1f, 1f);
 		internal Quaternion lr = Quaternion.identity;
-		internal Transform up;
+		internal Transform parentTransform;
 		internal readonly List<Transform> kids = new List<Transform>();
 
 		internal Transform() { }
 
 		// Setting the parent keeps the world position, rotation and scale, as in Unity.
-		public Transform parent { get { return up; } set { EngineHost.Reparent(this, value); } }
+		public Transform parent { get { return parentTransform; } set { EngineHost.Reparent(this, value); } }
 		public Vector3 localPosition { get { return lp; } set { lp = value; } }
 		public Quaternion localRotation { get { return lr; } set { lr = value; } }
 		public Vector3 localScale { get { return ls; } set { ls = value; } }
-		public Vector3 position { get { return up == null ? lp : up.TransformPoint(lp); } set { lp = up == null ? value : up.InverseTransformPoint(value); } }
+		public Vector3 position { get { return parentTransform == null ? lp : parentTransform.TransformPoint(lp); } set { lp = parentTransform == null ? value : parentTransform.InverseTransformPoint(value); } }
 		public Quaternion rotation
 		{
-			get { return up == null ? lr : Quaternion.Mul(up.rotation, lr); }
-			set { lr = up == null ? value : Quaternion.Mul(Quaternion.Inverse(up.rotation), value); }
+			get { return parentTransform == null ? lr : Quaternion.Mul(parentTransform.rotation, lr); }
+			set { lr = parentTransform == null ? value : Quaternion.Mul(Quaternion.Inverse(parentTransform.rotation), value); }
 		}
-		internal Vector3 lossyScale { get { return up == null ? ls : Vector3.Scale(up.lossyScale, ls); } }
+		internal Vector3 lossyScale { get { return parentTransform == null ? ls : Vector3.Scale(parentTransform.lossyScale, ls); } }
 
 		internal Vector3 TransformPoint(Vector3 p)
 		{
 			Vector3 r = lr * Vector3.Scale(ls, p) + lp;
-			return up == null ? r : up.TransformPoint(r);
+			return parentTransform == null ? r : parentTransform.TransformPoint(r);
 		}
 
 		internal Vector3 InverseTransformPoint(Vector3 w)
 		{
-			if (up != null) w = up.InverseTransformPoint(w);
+			if (parentTransform != null) w = parentTransform.InverseTransformPoint(w);
 			return Vector3.Unscale(Quaternion.Inverse(lr) * (w - lp), ls);
 		}
 

@@ -161,11 +161,11 @@ namespace UnityEngine
 	public struct Bounds
 	{
 		internal Vector3 center;
-		Vector3 extent;
+		Vector3 boxSize;
 
-		internal Bounds(Vector3 center, Vector3 size) { this.center = center; extent = size; }
+		internal Bounds(Vector3 center, Vector3 size) { this.center = center; boxSize = size; }
 
-		public Vector3 size { get { return extent; } }
+		public Vector3 size { get { return boxSize; } }
 	}
 
 	public struct Ray
