@@ -416,17 +416,17 @@ public class PluginManager : MonoBehaviour
     /**
     * Promt
     */
-    protected static void OnPomptFinished(string text)
+    protected static void OnPromptFinished(string text)
     {
         if (PromptWithOneFieldFinishedEvent != null)
             PromptWithOneFieldFinishedEvent(text);
     }
-    protected static void OnPomptFinished(string text1, string text2)
+    protected static void OnPromptFinished(string text1, string text2)
     {
         if (PromptWithTwoFieldFinishedEvent != null)
             PromptWithTwoFieldFinishedEvent(text1, text2);
     }
-    protected static void OnPomptCancelled()
+    protected static void OnPromptCancelled()
     {
         if (PromptCancelledEvent != null)
             PromptCancelledEvent();
@@ -889,12 +889,12 @@ public class PluginManager : MonoBehaviour
         instance.platformPluginManager.PopupCancelledEvent += OnPopupCancelled;
 
 
-        instance.platformPluginManager.PromptCancelledEvent += OnPomptCancelled;
-        // Both prompt events use the overloaded OnPomptFinished. The compiler picks the overload
+        instance.platformPluginManager.PromptCancelledEvent += OnPromptCancelled;
+        // Both prompt events use the overloaded OnPromptFinished. The compiler picks the overload
         // from the delegate signature: one string for a one-field prompt, two strings for a
         // two-field prompt.
-        instance.platformPluginManager.PromptWithOneFieldFinishedEvent += OnPomptFinished;
-        instance.platformPluginManager.PromptWithTwoFieldFinishedEvent += OnPomptFinished;
+        instance.platformPluginManager.PromptWithOneFieldFinishedEvent += OnPromptFinished;
+        instance.platformPluginManager.PromptWithTwoFieldFinishedEvent += OnPromptFinished;
 
         instance.platformPluginManager.VideoWatchedWithSuccessEvent += OnVideoWatchedSuccess;
         instance.platformPluginManager.FailWhileWathchingVideoEvent += OnFailWhileWathchingVideo;
